@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class StageViewSwitchButton : SwitchButton
+{
+    [SerializeField]
+    TweenPosition onTweener;
+    [SerializeField]
+    TweenPosition offTweener;
+    
+    protected override void OnAsync()
+    {
+        base.OnAsync();
+        
+        Tween();
+    }
+    
+    protected override void OffAsync()
+    {
+        base.OffAsync();
+        
+        Tween();
+    }
+    
+    public void SetOn()
+    {
+        if (onTweener == null) return;
+        
+        // Jumps straight to the end position without tweening, used to show the initial state.
+        onTweener.transform.localPosition = onTweener.to;
+        
+        status = true;
+    }
+    
+    public void SetOff()
+    {
+        if (offTweener == null) return;
+        
+        offTweener.transform.localPosition = offTweener.to;
+        
+        status = false;
+    }
+    
+    void Tween()
+    {
+        // Status has already been changed by the base class, so the tween matching the new state
+        // runs.
+        if (Status) PlayForward(onTweener);
+        else PlayForward(offTweener);
+    }
+    
+    void PlayForward(UITweener tweener)
+    {
+        if (tweener != null)
+        {
+            if (!tweener.gameObject.activeSelf) tweener.gameObject.SetActive(true);
+            
+            tweener.ResetToBeginning();
+            tweener.PlayForward();
+        }
+    }
+}
