@@ -8,7 +8,7 @@ public class LineObject : MonoBehaviour
 
 	[SerializeField] float width;
 
-	public Cross.Line Line { get; private set; }
+	public Line Line { get; private set; }
 
 	public void Set(float px1, float py1, float px2, float py2)
 	{
@@ -26,7 +26,7 @@ public class LineObject : MonoBehaviour
 			return;
 		}
 		// Line is only recorded when a sprite exists; without one the previous Line stays.
-		Line = new Cross.Line(startPoint, endPoint);
+		Line = new Line(startPoint, endPoint);
 		Set(startPosition, endPosition);
 	}
 

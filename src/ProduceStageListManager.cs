@@ -80,7 +80,7 @@ public class ProduceStageListManager : MonoBehaviour
 		Loading.On(false);
 
 		if(Service.UserStatus == null || string.IsNullOrEmpty(Service.UserStatus.user_name)) {
-			Service.LoadUserStatus(delegate {
+			Service.LoadUserStatus(delegate () {
 				Service.LoadUserStageList(LoadUserStageListResult);
 			});
 		} else {

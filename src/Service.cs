@@ -127,8 +127,8 @@ public class Service
 		string			user_name,
 		int				icon_id,
 		System.Action<JsonOperation> success,
-		System.Action<JsonOperation> failure,
-		System.Action<JsonOperation> @finally
+		System.Action<JsonOperation> failure = null,
+		System.Action<JsonOperation> @finally = null
 	)
 	{
 		JsonOperation jsonOperation = JsonManager.Create(
@@ -181,8 +181,8 @@ public class Service
 		int 					count,
 		string					name,		
 		System.Action<JsonOperation> success,
-		System.Action<JsonOperation> failure,
-		System.Action<JsonOperation> @finally
+		System.Action<JsonOperation> failure = null,
+		System.Action<JsonOperation> @finally = null
 	)
 	{
 		JsonOperation jsonOperation = JsonManager.Create(
@@ -214,8 +214,8 @@ public class Service
 		int						clear,
 		int[] 					icon,		
 		System.Action<JsonOperation> success,
-		System.Action<JsonOperation> failure,
-		System.Action<JsonOperation> @finally
+		System.Action<JsonOperation> failure = null,
+		System.Action<JsonOperation> @finally = null
 	)
 	{
 		string iconsStr = string.Empty;
@@ -662,7 +662,7 @@ public class Service
 		}
 	}
 	
-	public static void LoadPickUpStageList(int stageId, int start, int count, System.Action<JsonOperation> success, System.Action<JsonOperation> failure, System.Action<JsonOperation> @finally)
+	public static void LoadPickUpStageList(int stageId, int start, int count, System.Action<JsonOperation> success, System.Action<JsonOperation> failure = null, System.Action<JsonOperation> @finally = null)
 	{
 		JsonOperation jsonOperation = JsonManager.Create(
 			url:		SERVER + PAGE_PICKUP_STAGE_LIST,

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Cross;
-using Receiver;
 
 [RequireComponent(typeof(UIButton))]
 public class UserStageCategoryItem : MonoBehaviour 

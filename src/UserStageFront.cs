@@ -1,5 +1,4 @@
 using UnityEngine;
-using Receiver;
 using System.Collections.Generic;
 using Cross;
 

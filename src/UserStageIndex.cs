@@ -1,5 +1,4 @@
 using UnityEngine;
-using Receiver;
 using Cross;
 using Cross.Android.Analytics;
 
@@ -99,8 +98,8 @@ public class UserStageIndex : MonoBehaviour
 				Vector2 size = rateSprite.DrawingSize();
 				// Width is the sprite height times the rate, so rate 3 on a 20-high sprite draws
 				// 60 wide; negative rates draw nothing.
-				Point value = new Point((int)(size.y * (rate < 0 ? 0 : rate)), (int)size.y);
-				rateSprite.SetDimensions(value.x, value.y);
+				Point dimensions = new Point((int)(size.y * (rate < 0 ? 0 : rate)), (int)size.y);
+				rateSprite.SetDimensions(dimensions.x, dimensions.y);
 			}
 		}
 	}

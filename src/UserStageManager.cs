@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Cross;
-using Receiver;
 
 /// <summary>
 /// Scene that lays category panels side by side and slides them so a chosen one sits on the pivot.
@@ -162,7 +161,7 @@ public class UserStageManager : SceneBase
 
   #region 継承メソッド
   //■初期化
-  void Start()
+  protected override void Start()
   {
     base.Start();
 

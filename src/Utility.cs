@@ -11,7 +11,7 @@ public class Utility : Singleton<Utility> {
     Action lateUpdate;
     Action waitForEndOfFrame;
 
-    void Awake() {
+    new void Awake() {
         
         if (base.Awake()) return;
         
@@ -88,9 +88,9 @@ public class Utility : Singleton<Utility> {
         get {
             if(!string.IsNullOrEmpty(deviceId)) return deviceId;
 
-            if(string.IsNullOrEmpty(deviceId)) deviceId = Android.UserData.DeviceId;
+            if(string.IsNullOrEmpty(deviceId)) deviceId = Cross.Android.UserData.DeviceId;
 
-            if (string.IsNullOrEmpty(deviceId)) deviceId = Android.UserData.MacAddress;
+            if (string.IsNullOrEmpty(deviceId)) deviceId = Cross.Android.UserData.MacAddress;
 
             if (string.IsNullOrEmpty(deviceId)) deviceId = PlayerPrefs.GetString(DeviceIdKey, string.Empty);
 
@@ -113,7 +113,7 @@ public class Utility : Singleton<Utility> {
         get {
             if (!string.IsNullOrEmpty(countryCode)) return countryCode;
 
-            countryCode = Android.UserData.CountryCode;
+            countryCode = Cross.Android.UserData.CountryCode;
 
             return countryCode;
         }

@@ -7,5 +7,6 @@ public enum CountryCode
 {
   JP,     // 0 JP
   US,     // 1 US
+  Default, // 2 English (US)
 }
 }

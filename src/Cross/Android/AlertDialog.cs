@@ -167,7 +167,7 @@ namespace Cross.Android {
 			public Paramater() {
 			}
 			
-			public Paramater(R.drawable icon, string title, string message, Paramater.Button positiveButton, Paramater.Button neutralButton, Paramater.Button negativeButton, params object[] @params) {
+			public Paramater(R.drawable icon, string title, string message, Paramater.Button positiveButton, Paramater.Button neutralButton = null, Paramater.Button negativeButton = null, params object[] @params) {
 				this.icon = icon;
 				this.title = title;
 				this.message = message;
@@ -218,7 +218,7 @@ namespace Cross.Android {
 				public Button() {
 				}
 
-				public Button(string text, GameObject gameObject, string method, string value) {
+				public Button(string text, GameObject gameObject = null, string method = "", string value = "") {
 					this.text = text;
 					this.gameObject = gameObject;
 					this.method = method;

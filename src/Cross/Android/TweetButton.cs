@@ -68,7 +68,7 @@ namespace Cross.Android
 			}
 			else
 			{
-				if (Cross.Utility.Japanese == true)
+				if (global::Utility.Japanese == true)
 				{
 					// A null dialog for the current language means no alert is shown.
 					if (jpDialog != null)

@@ -50,7 +50,7 @@ namespace Cross.Android.Ad
 
 		public AdTable.Status Status { get; private set; }
 
-		private bool Skip
+		protected bool Skip
 		{
 			get
 			{
@@ -257,13 +257,26 @@ namespace Cross.Android.Ad
 			Close();
 		}
 
-		public void Close()
+		public virtual void Close()
 		{
 			if (adAndroidJavaObject == null) {
 				return;
 			}
 
 			adAndroidJavaObject.Close();
+		}
+
+		public void Open()
+		{
+			AdManager.Judge(adSetting, (int ad, AdTable.Status status) => { Status = status; Open(ad); });
+		}
+
+		protected virtual void Open(int ad)
+		{
+		}
+
+		protected virtual void Create(int ad)
+		{
 		}
 
 		public void NotifyLoad(bool result)

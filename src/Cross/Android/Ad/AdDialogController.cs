@@ -54,7 +54,7 @@ namespace Cross.Android.Ad
 		
 		bool init = true;
 
-		protected void LateUpdate ()
+		protected new void LateUpdate ()
 		{
 			if (init == true) {
 				init = false;
@@ -201,10 +201,10 @@ namespace Cross.Android.Ad
 
 		private void ShowAlertDialog ()
 		{
-			if (AlertDialog.Exist == false) {
+			if (Cross.Android.AlertDialog.Exist == false) {
 				return;
 			}
-			AlertDialog.Show ((int)icon, title, message, 
+			Cross.Android.AlertDialog.Show ((int)icon, title, message, 
 				positiveText, positiveGameObject, positiveMethod, positiveValue,
 				neutralText, neutralGameObject, neutralMethod, neutralValue,
 				negativeText, negativeGameObject, negativeMethod, negativeValue, null);

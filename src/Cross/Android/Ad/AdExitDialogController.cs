@@ -27,19 +27,19 @@ namespace Cross.Android.Ad
 			}
 		}
 
-		protected void Show ()
+		protected new void Show ()
 		{
 			Open ();
 		}
 
-		protected void Positive (string value)
+		protected override void Positive (string value)
 		{
 			open = true;
 			Application.Quit ();
 		}
 
 
-		protected void Neutral (string value)
+		protected override void Neutral (string value)
 		{
 			if (Status == null) {
 				return;
@@ -49,7 +49,7 @@ namespace Cross.Android.Ad
 		}
 		
 
-		protected void Negative (string value)
+		protected override void Negative (string value)
 		{
 			open = true;
 		}

@@ -1,4 +1,3 @@
-using Cross.Ad;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

@@ -13,10 +13,6 @@ namespace Cross.Android.Ad
 			GameFeat,
 		}
 		
-		[SerializeField]
-		protected GameObject target = null;
-		[SerializeField]
-		protected Camera camera = null;
 
 		protected Ad ad = Ad.None;
 		protected string id = string.Empty;

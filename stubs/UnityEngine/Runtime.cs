@@ -1,0 +1,254 @@
+// Stand-in for the Unity 4 engine's services: Time (fixed steps), Input (set by the player), Screen, PlayerPrefs
+// (saved to the PLAYER_PREFS file), Application, Debug, Resources/TextAsset, WWW/WWWForm (real HTTP POST), AudioSource,
+// yield instructions and the inspector attributes.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Text.Json;
+
+namespace UnityEngine {
+	public static class Time {
+		const float Step = 1f / 60f;
+		public static int frameCount { get; private set; }
+		public static float deltaTime { get { return Step; } }
+		public static float time { get { return frameCount * Step; } }
+		public static float realtimeSinceStartup { get { return time; } }
+		public static float timeScale { get; set; } = 1;
+		internal static void Advance() { frameCount++; }
+		internal static void Reset() { frameCount = 0; }
+	}
+
+	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323 }
+
+	public struct Touch {
+		public int fingerId { get; internal set; }
+		public TouchPhase phase { get; internal set; }
+		public Vector2 position { get; internal set; }
+		public Vector2 deltaPosition { get; internal set; }
+	}
+
+	public static class Input {
+		static readonly List<Touch> touches = new List<Touch>();
+		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
+		static bool mouseHeld, mouseDown, mouseUp;
+		static Vector2 lastTouch;
+
+		public static Vector3 mousePosition { get; private set; }
+		public static int touchCount { get { return touches.Count; } }
+		public static Touch GetTouch(int index) { return touches[index]; }
+		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+		public static bool GetKeyDown(KeyCode key) { return keysUp.Contains(key); }
+		public static bool GetKey(KeyCode key) { return false; }
+		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
+		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
+		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+
+		/// <summary>Player only: one touch for the next frame.</summary>
+		public static void SetTouch(TouchPhase phase, Vector2 position) {
+			touches.Clear();
+			if (phase == TouchPhase.Began) lastTouch = position;
+			touches.Add(new Touch { phase = phase, position = position, deltaPosition = position - lastTouch });
+			lastTouch = position;
+		}
+
+		/// <summary>Player only: the mouse button held or released at a position for the next frame.</summary>
+		public static void SetMouse(bool down, Vector3 position) {
+			mouseDown = down && !mouseHeld;
+			mouseUp = !down && mouseHeld;
+			mouseHeld = down;
+			mousePosition = position;
+		}
+
+		/// <summary>Player only: the key goes up in the next frame.</summary>
+		public static void PressKey(KeyCode key) { keysUp.Add(key); }
+
+		internal static void EndFrame() {
+			touches.Clear();
+			keysUp.Clear();
+			mouseDown = mouseUp = false;
+		}
+
+		internal static void Reset() { EndFrame(); mouseHeld = false; mousePosition = Vector3.zero; }
+	}
+
+	public static class Screen {
+		public static int width { get { return 640; } }
+		public static int height { get { return 960; } }
+	}
+
+	public static class PlayerPrefs {
+		class Data {
+			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+		}
+
+		static Data data = Load(true);
+
+		static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYER_PREFS"); } }
+
+		static Data Load(bool first) {
+			var path = FilePath;
+			if (string.IsNullOrEmpty(path) || !File.Exists(path)) return new Data();
+			return JsonSerializer.Deserialize<Data>(File.ReadAllText(path)) ?? new Data();
+		}
+
+		internal static void Load() { data = Load(false); }
+
+		public static int GetInt(string key) { return GetInt(key, 0); }
+		public static int GetInt(string key, int defaultValue) { int v; return data.ints.TryGetValue(key, out v) ? v : defaultValue; }
+		public static float GetFloat(string key, float defaultValue = 0) { float v; return data.floats.TryGetValue(key, out v) ? v : defaultValue; }
+		public static string GetString(string key) { return GetString(key, ""); }
+		public static string GetString(string key, string defaultValue) { string v; return data.strings.TryGetValue(key, out v) ? v : defaultValue; }
+		public static void SetInt(string key, int value) { Remove(key); data.ints[key] = value; }
+		public static void SetFloat(string key, float value) { Remove(key); data.floats[key] = value; }
+		public static void SetString(string key, string value) { Remove(key); data.strings[key] = value; }
+		public static bool HasKey(string key) { return data.ints.ContainsKey(key) || data.floats.ContainsKey(key) || data.strings.ContainsKey(key); }
+		public static void DeleteKey(string key) { Remove(key); }
+		public static void DeleteAll() { data = new Data(); }
+		static void Remove(string key) { data.ints.Remove(key); data.floats.Remove(key); data.strings.Remove(key); }
+
+		public static void Save() {
+			var path = FilePath;
+			if (string.IsNullOrEmpty(path)) return;
+			File.WriteAllText(path, JsonSerializer.Serialize(data));
+		}
+	}
+
+	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+
+	public static class Application {
+		public static bool isPlaying { get { return true; } }
+		public static bool isEditor { get { return false; } }
+		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static void OpenURL(string url) { Engine.Print("[url] " + url); }
+		public static void Quit() { Engine.QuitRequested = true; Engine.Print("[app] quit"); }
+		public static void LoadLevelAdditive(string name) {
+			if (Engine.LevelLoader == null) Engine.Print("[app] no scene " + name);
+			else Engine.LevelLoader(name);
+		}
+	}
+
+	public static class Debug {
+		public static void Log(object message) { Engine.Print("[log] " + message); }
+		public static void LogWarning(object message) { Log(message); }
+		public static void LogError(object message) { Log(message); }
+	}
+
+	public class TextAsset : Object {
+		public string text { get; internal set; }
+		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
+	}
+
+	/// <summary>Reads the game's Resources folder from the assemblies' embedded resources named "Resources/...".</summary>
+	public static class Resources {
+		public static T Load<T>(string path) where T : Object { return Load(path) as T; }
+
+		public static Object Load(string path) {
+			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies()) {
+				if (asm.IsDynamic) continue;
+				var name = asm.GetManifestResourceNames().FirstOrDefault(n => n.StartsWith("Resources/" + path + ".") || n == "Resources/" + path);
+				if (name == null) continue;
+				using (var reader = new StreamReader(asm.GetManifestResourceStream(name)))
+					return new TextAsset { name = path, text = reader.ReadToEnd() };
+			}
+			return null;
+		}
+	}
+
+	public class WWWForm {
+		internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+		public void AddField(string fieldName, string value) { fields.Add(new KeyValuePair<string, string>(fieldName, value)); }
+		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+	}
+
+	/// <summary>A real HTTP request, done when constructed so runs repeat exactly; the game polls isDone.</summary>
+	public class WWW : IDisposable {
+		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+
+		public string url { get; private set; }
+		public bool isDone { get; private set; }
+		public string error { get; private set; }
+		public string text { get; private set; }
+		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text ?? ""); } }
+
+		public WWW(string url) : this(url, (WWWForm)null) { }
+
+		public WWW(string url, WWWForm form) {
+			this.url = url;
+			try {
+				var request = new HttpRequestMessage(form == null ? HttpMethod.Get : HttpMethod.Post, url);
+				if (form != null) request.Content = new FormUrlEncodedContent(form.fields);
+				using (var response = client.Send(request)) {
+					using (var reader = new StreamReader(response.Content.ReadAsStream()))
+						text = reader.ReadToEnd();
+					if ((int)response.StatusCode >= 400) error = (int)response.StatusCode + " " + response.ReasonPhrase;
+				}
+			} catch (Exception e) {
+				error = e.GetBaseException().Message;
+				text = "";
+			}
+			isDone = true;
+		}
+
+		public void Dispose() { }
+	}
+
+	public class YieldInstruction { }
+	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForSeconds : YieldInstruction {
+		internal float seconds, until;
+		public WaitForSeconds(float seconds) { this.seconds = seconds; }
+	}
+
+	public class AudioClip : Object {
+		public float length { get; set; } = 0.5f;
+	}
+
+	/// <summary>No sound is made: a source that plays while audible prints it.</summary>
+	public class AudioSource : Behaviour {
+		float startedAt = -1;
+		bool paused;
+		public AudioClip clip;
+		public bool loop { get; set; }
+		public float volume { get; set; } = 1;
+		public bool mute { get; set; }
+		public bool playOnAwake { get; set; }
+
+		public bool isPlaying {
+			get {
+				if (startedAt < 0 || paused) return false;
+				return loop || Time.time < startedAt + (clip == null ? 0.5f : clip.length);
+			}
+		}
+
+		public void Play() {
+			startedAt = Time.time;
+			paused = false;
+			if (!mute && volume > 0) Engine.Print("[sound] " + name + (loop ? " plays (loop)" : " plays"));
+		}
+		public void Stop() { startedAt = -1; paused = false; }
+		public void Pause() { if (isPlaying) paused = true; }
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class SerializeField : Attribute { }
+	[AttributeUsage(AttributeTargets.Field)]
+	public sealed class HideInInspector : Attribute { }
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class ExecuteInEditMode : Attribute { }
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute {
+		public RequireComponent(Type type) { }
+	}
+}
+
+namespace UnityEngine.SocialPlatforms {
+	/// <summary>Only `using`-ed by the game; the namespace must exist.</summary>
+	public interface ISocialPlatform { }
+}

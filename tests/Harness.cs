@@ -1,0 +1,36 @@
+// Starts the game server stand-in in-process on loopback and points the game at it, with a fresh PlayerPrefs file.
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.AspNetCore.Builder;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests {
+	public sealed class Harness : IDisposable {
+		public readonly WebApplication Server;
+		public readonly ServerState State;
+		readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+
+		public Harness(bool serverUp = true) {
+			Environment.SetEnvironmentVariable("PLAYER_PREFS", prefs);
+			Environment.SetEnvironmentVariable("PHONE_COUNTRY", null);
+			Environment.SetEnvironmentVariable("PHONE_APPS", null);
+			Environment.SetEnvironmentVariable("PHONE_DEVICE_ID", null);
+			if (serverUp) {
+				Server = GameServerHost.Start("http://127.0.0.1:0");
+				State = GameServerHost.StateOf(Server);
+				Environment.SetEnvironmentVariable("GAME_SERVER", Server.Urls.First());
+			} else {
+				Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
+			}
+		}
+
+		public void Dispose() {
+			UnityEngine.Engine.Reset();
+			if (Server != null) Server.DisposeAsync().AsTask().Wait();
+			File.Delete(prefs);
+		}
+	}
+}
