@@ -1,0 +1,45 @@
+// The settings dialog of the title: SettingManager with its three radio groups (sound off/on, colour Blue/Green/Red,
+// notifications off/on), opened by the title's SettingButton and closed by its CloseButton or the back key.
+using System.Collections.Generic;
+using UnityEngine;
+using static Player.Build;
+
+namespace Player {
+	public static partial class Scenes {
+		static void Title_Settings(GameObject root) {
+			var settings = Obj("Settings", root);
+			settings.SetActive(false);
+			var filter = Button(settings, "SettingsFilter", 0, 0, Screen.width, Screen.height);
+			filter.SetActive(false);
+			var panel = Obj("SettingsPanel", settings);
+			var tween = Add<TweenPosition>(panel, "from", new Vector3(0, -Screen.height, 0), "to", Vector3.zero, "duration", 0.3f);
+			tween.enabled = false;
+			Label(panel, "SettingsTitle", "Settings", 0, 300);
+			var sound = Radio(panel, "Sound", 150, "SoundOff", "SoundOn");
+			var color = Radio(panel, "Color", 0, "Blue", "Green", "Red");
+			var notification = Radio(panel, "Notification", -150, "NotificationOff", "NotificationOn");
+			var close = Button(panel, "CloseButton", 0, -300);
+			ButtonSound(close.transform);
+			var manager = Add<SettingManager>(settings, "tweener", new List<UITweener> { tween }, "frontFilter", filter,
+				"sound", sound, "color", color, "notification", notification);
+			Add<UIButton>(close).onClick.Add(new EventDelegate(manager, "Close"));
+
+			var open = Button(root, "SettingButton", 250, 420);
+			Add<UIButton>(open).onClick.Add(new EventDelegate(manager, "Open"));
+		}
+
+		/// <summary>A RadioButtonManager over one button per choice, each with a check sprite shown when chosen.</summary>
+		static RadioButtonManager Radio(GameObject parent, string name, float y, params string[] choices) {
+			var group = Obj(name, parent, 0, y);
+			var buttons = new List<RadioButton>();
+			for (int i = 0; i < choices.Length; i++) {
+				var button = Button(group, choices[i], (i - (choices.Length - 1) / 2f) * 150, 0);
+				var check = Sprite(button, choices[i] + "Check", "check", 0, 0, 40, 40);
+				check.gameObject.SetActive(false);
+				buttons.Add(Add<RadioButton>(button, "check", check));
+				ButtonSound(button.transform);
+			}
+			return Add<RadioButtonManager>(group, "radioButtonList", buttons);
+		}
+	}
+}
