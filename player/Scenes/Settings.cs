@@ -1,5 +1,6 @@
 // The settings dialog of the title: SettingManager with its three radio groups (sound off/on, colour Blue/Green/Red,
-// notifications off/on), opened by the title's SettingButton and closed by its CloseButton or the back key.
+// notifications off/on) and the Play Games sign-in switch, opened by the title's SettingButton and closed by its
+// CloseButton or the back key.
 using System.Collections.Generic;
 using UnityEngine;
 using static Player.Build;
@@ -18,7 +19,8 @@ namespace Player {
 			var sound = Radio(panel, "Sound", 150, "SoundOff", "SoundOn");
 			var color = Radio(panel, "Color", 0, "Blue", "Green", "Red");
 			var notification = Radio(panel, "Notification", -150, "NotificationOff", "NotificationOn");
-			var close = Button(panel, "CloseButton", 0, -300);
+			ButtonSound(PlayGamesSwitch(panel, 0, -270).transform);
+			var close = Button(panel, "CloseButton", 0, -380);
 			ButtonSound(close.transform);
 			var manager = Add<SettingManager>(settings, "tweener", new List<UITweener> { tween }, "frontFilter", filter,
 				"sound", sound, "color", color, "notification", notification);

@@ -17,7 +17,7 @@ namespace Player {
 		/// <summary>The BGM starts with the title (after SoundManager has applied the saved mute).</summary>
 		static void Title_Sound(GameObject root) {
 			Add<SoundPlayer>(Obj("Bgm", root), "sound", Sound.bgm, "type", SoundType.BGM, "enable", true);
-			foreach (var name in new[] { "DefaultStageButton", "UserStageButton", "ProduceButton", "SettingButton", "PlayGamesSwitch" })
+			foreach (var name in new[] { "DefaultStageButton", "UserStageButton", "ProduceButton", "SettingButton" })
 				ButtonSound(root.transform.Find(name));
 		}
 

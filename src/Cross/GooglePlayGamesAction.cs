@@ -18,6 +18,14 @@ namespace Cross
 
 		protected virtual void OnClick()
 		{
+			switch (type) {
+				case Type.Login:
+					GooglePlayGamesManager.Login(OnResult);
+					break;
+				case Type.Logout:
+					GooglePlayGamesManager.Logout(OnResult);
+					break;
+			}
 		}
 
 		protected virtual void OnResult(bool result)

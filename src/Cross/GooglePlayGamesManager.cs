@@ -1,4 +1,5 @@
 using System;
+using GooglePlayGames;
 
 namespace Cross
 {
@@ -7,25 +8,72 @@ namespace Cross
 	/// </summary>
 	public static class GooglePlayGamesManager
 	{
+		/// <summary>
+		/// Every completed sign-in, with its result.
+		/// </summary>
 		public static event Action<bool> LoginInit;
 
+		/// <summary>
+		/// A completed sign-out.
+		/// </summary>
 		public static event Action<bool> LogoutEvent;
+
+		private static PlayGamesPlatform platform;
+
+		private static PlayGamesPlatform Platform
+		{
+			get
+			{
+				if (platform == null) {
+					platform = PlayGamesPlatform.Activate();
+				}
+				return platform;
+			}
+		}
 
 		public static bool IsLoggedIn
 		{
-			get { return false; }
+			get { return Platform.IsAuthenticated(); }
 		}
 
 		public static void Login(Action<bool> result)
 		{
+			Platform.Authenticate((success) => {
+				if (result != null) {
+					result(success);
+				}
+				if (LoginInit != null) {
+					LoginInit(success);
+				}
+			});
 		}
 
+		public static void Logout(Action<bool> result)
+		{
+			Platform.SignOut();
+			if (result != null) {
+				result(true);
+			}
+			if (LogoutEvent != null) {
+				LogoutEvent(true);
+			}
+		}
+
+		/// <summary>
+		/// The leaderboard is named by the EnumLabel of id.
+		/// </summary>
 		public static void PostScore(GooglePlayGamesLeaderboardId id, long score)
 		{
+			Platform.ReportScore(score, EnumLabelAttribute.GetLabel(id), null);
 		}
 
+		/// <summary>
+		/// The achievement is named by the EnumLabel of id; members that share a value get the
+		/// label of the first declared.
+		/// </summary>
 		public static void UnlockAchievement(GooglePlayGamesAchievementId id)
 		{
+			Platform.ReportProgress(EnumLabelAttribute.GetLabel(id), 100.0, null);
 		}
 	}
 }
