@@ -11,10 +11,12 @@ namespace Tests {
 	public sealed class Harness : IDisposable {
 		public readonly WebApplication Server;
 		public readonly ServerState State;
-		readonly string prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+		readonly string prefs;
 
-		public Harness(bool serverUp = true) {
-			Environment.SetEnvironmentVariable("PLAYER_PREFS", prefs);
+		/// <param name="prefs">Another harness's PlayerPrefs file, to start again on the same phone; none: a fresh one.</param>
+		public Harness(bool serverUp = true, string prefs = null) {
+			this.prefs = prefs ?? Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".json");
+			Environment.SetEnvironmentVariable("PLAYER_PREFS", this.prefs);
 			Environment.SetEnvironmentVariable("PHONE_COUNTRY", null);
 			Environment.SetEnvironmentVariable("PHONE_APPS", null);
 			Environment.SetEnvironmentVariable("PHONE_DEVICE_ID", null);
@@ -27,8 +29,11 @@ namespace Tests {
 			}
 		}
 
+		public string Prefs { get { return prefs; } }
+
 		public void Dispose() {
 			UnityEngine.Engine.Reset();
+			UnityEngine.PlayerPrefs.DeleteAll();
 			if (Server != null) Server.DisposeAsync().AsTask().Wait();
 			File.Delete(prefs);
 		}
