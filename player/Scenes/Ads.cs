@@ -42,6 +42,28 @@ namespace Player {
 			Add<AdControllerAction>(go, "adController", go, "show", true, "dialogApplicationQuit", true, "dialogOpenUrl", true);
 		}
 
+		static void DefaultStage_Ads(GameObject root) {
+			Add<AnalyticsPageView>(Obj("PageView", root), "page", "DefaultStageSelect");
+		}
+
+		/// <summary>The interstitial after a clear (StageManager's), and three icon ads over each result dialog,
+		/// loaded and shown while the dialog is open.</summary>
+		static void Stage_Ads(GameObject root) {
+			var interstitial = Obj("Interstitial", root);
+			Add<AdController>(interstitial, "adType", AdController.AdType.Interstitial, "adSetting", Cross.AdSetting.ResultInterstitical, "target", interstitial);
+			Set(root.GetComponent<StageManager>(), "adController", interstitial);
+
+			var camera = GameObject.Find("AdCamera").GetComponent<Camera>();
+			var settings = new[] { Cross.AdSetting.ResultIconLeft, Cross.AdSetting.ResultIconCenter, Cross.AdSetting.ResultIconRight };
+			foreach (var result in root.GetComponentsInChildren<SimpleDialog>(true).Where(d => d is StageDefaultStageResult || d is StageUserStageResult))
+				for (int i = 0; i < settings.Length; i++) {
+					var icon = Obj("AdIcon" + (i + 1), result.gameObject, (i - 1) * 120, -360);
+					icon.transform.localScale = AdController.Scale.Icon;
+					Add<AdController>(icon, "adType", AdController.AdType.Icon, "adSetting", settings[i], "target", icon, "camera", camera);
+					Add<AdControllerAction>(icon, "adController", icon, "show", true, "onEnable", true, "onDisable", true);
+				}
+		}
+
 		static AdController.AlertDialog ExitDialog(GameObject go, string title, string message, string quit, string more, string cancel) {
 			return new AdController.AlertDialog(Cross.Android.R.drawable.ic_dialog_alert, title, message,
 				new AdController.AlertDialog.Button(quit, go, "Positive", string.Empty),
