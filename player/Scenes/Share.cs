@@ -22,5 +22,41 @@ namespace Player {
 					new AlertDialog.Paramater.Button("No", go, "Neutral"),
 					new AlertDialog.Paramater.Button("Later", go, "Negative")));
 		}
+
+		/// <summary>The share buttons on each result dialog: the built-in stage's name the player, a user stage's its creator.</summary>
+		static void Stage_Share(GameObject root) {
+			foreach (var result in root.GetComponentsInChildren<SimpleDialog>(true)) {
+				if (result is StageDefaultStageResult)
+					Set(result, "social", Social(Panel(result.gameObject), 0,
+						"#0さんが「ひとふで」のステージをクリアしました！", "#0 cleared a stage of One Stroke!"));
+				else if (result is StageUserStageResult)
+					Set(result, "social", Social(Panel(result.gameObject), 1,
+						"#0さんの「ひとふで」ステージをクリアしました！", "I cleared a stage by #0 in One Stroke!"));
+			}
+		}
+
+		/// <summary>The dialog's sliding panel (the child with a tween), or the dialog itself.</summary>
+		static GameObject Panel(GameObject dialog) {
+			for (int i = 0; i < dialog.transform.childCount; i++)
+				if (dialog.transform.GetChild(i).GetComponent<UITweener>() != null) return dialog.transform.GetChild(i).gameObject;
+			return dialog;
+		}
+
+		/// <summary>A SocialManager with the Twitter, Facebook and LINE buttons; "#0" in the texts is the name it is given.</summary>
+		public static SocialManager Social(GameObject parent, int type, string jpText, string usText) {
+			var tweet = Button(parent, "TweetButton", -200, -240);
+			Add<TweetButtonCustom>(tweet, "type", type, "target", tweet, "method", "Result", "jpText", jpText, "usText", usText,
+				"jpDialog", NotInstalled("Twitterがインストールされていません。"), "usDialog", NotInstalled("Twitter is not installed."));
+			var facebook = Button(parent, "FacebookButton", 0, -240);
+			Add<FacebookFeedButtonCustom>(facebook, "type", type, "jpTitle", "ひとふで", "jpText", jpText, "usTitle", "One Stroke", "usText", usText);
+			var line = Button(parent, "LineButton", 200, -240);
+			Add<LineSendMessageButtonCustom>(line, "type", type, "target", line, "method", "Result", "jpText", jpText, "usText", usText,
+				"jpDialog", NotInstalled("LINEがインストールされていません。"), "usDialog", NotInstalled("LINE is not installed."));
+			return Add<SocialManager>(Obj("SocialManager", parent), "tweetButton", tweet, "facebookButton", facebook, "lineButton", line);
+		}
+
+		static AlertDialog.Paramater NotInstalled(string title) {
+			return new AlertDialog.Paramater(R.drawable.ic_dialog_alert, title, string.Empty, new AlertDialog.Paramater.Button("OK"));
+		}
 	}
 }

@@ -5,9 +5,17 @@ namespace Cross
 {
 	public static class LineService
 	{
+		/// <summary>
+		/// Reports a sent LINE message to the server, as TwitterService.Tweet reports a tweet.
+		/// </summary>
 		public static JsonOperation SendMessage(string deviceId, int type, Action<JsonOperation> success, Action<JsonOperation> failure, Action<JsonOperation> @finally)
 		{
-			return null;
+			JsonOperation operation = JsonManager.Create(Url.SendMessage, success, failure, @finally, LinePost.DeviceId, deviceId, LinePost.Type, type.ToString());
+			if (operation != null)
+			{
+				operation.Start();
+			}
+			return operation;
 		}
 	}
 }
