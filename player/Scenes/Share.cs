@@ -1,5 +1,6 @@
 // Share and rate in the scenes: the rate-the-app prompt on the title, and the Twitter, Facebook and LINE buttons
 // where a SocialManager is.
+using System.Linq;
 using Cross.Android;
 using UnityEngine;
 using static Player.Build;
@@ -33,6 +34,13 @@ namespace Player {
 					Set(result, "social", Social(Panel(result.gameObject), 1,
 						"#0さんの「ひとふで」ステージをクリアしました！", "I cleared a stage by #0 in One Stroke!"));
 			}
+		}
+
+		/// <summary>The share buttons in the stage editor, with the player's name (StageCreate's SocialManager).</summary>
+		static void StageCreate_Share(GameObject root) {
+			var manager = root.GetComponentsInChildren<StageCreateManager>(true).FirstOrDefault();
+			if (manager != null)
+				Set(manager, "social", Social(root, 2, "#0さんが「ひとふで」のステージを作りました！", "#0 made a stage in One Stroke!"));
 		}
 
 		/// <summary>The dialog's sliding panel (the child with a tween), or the dialog itself.</summary>
