@@ -164,7 +164,9 @@ namespace UnityEngine {
 		/// <summary>The object left the hierarchy's active part: OnDisable, and its coroutines stop.</summary>
 		internal static void Deactivate(GameObject go) {
 			foreach (var g in go.Hierarchy(true).ToList()) {
-				if (g != go && !g.activeSelf) continue;
+				bool was = true; // active before: every object from g up to go's child is active itself
+				for (var t = g.transform; t.gameObject != go; t = t.parent) if (!t.gameObject.activeSelf) was = false;
+				if (!was) continue;
 				foreach (var c in g.components.ToArray()) {
 					var mb = c as MonoBehaviour;
 					if (mb == null || mb.destroyed) continue;

@@ -168,6 +168,7 @@ namespace UnityEngine {
 		internal void DestroyNow() {
 			if (destroyed) return;
 			if (activeInHierarchy) Messages.Deactivate(this);
+			active = false; // the children below were deactivated with it: no second OnDisable
 			foreach (var child in tr.children.ToArray()) child.gameObject.DestroyNow();
 			foreach (var c in components.ToArray()) {
 				var mb = c as MonoBehaviour;
