@@ -14,7 +14,7 @@ public class MainManager : SingletonDontDestroy<MainManager>
 
 		//	locale setup.
 		string countryCode = Utility.CountryCode ?? string.Empty;
-		NGUILabelLocalization.Country = string.IsNullOrEmpty(countryCode) ? CountryCode.Default : (CountryCode)System.Enum.Parse(typeof(CountryCode), countryCode.ToUpper());
+		NGUILabelLocalization.Country = !System.Enum.IsDefined(typeof(CountryCode), countryCode.ToUpper()) ? CountryCode.Default : (CountryCode)System.Enum.Parse(typeof(CountryCode), countryCode.ToUpper());
 
 		SceneManager.ChangeScene (
 			Scene.Title,
