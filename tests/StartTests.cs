@@ -40,5 +40,22 @@ namespace Tests {
 				Assert.NotNull(Game.Find("UserStageButton"));
 			}
 		}
+
+		[Fact]
+		public void LeftSceneStaysCachedAndTheCurrentOneIsRebuilt() {
+			using (new Harness()) {
+				Game.Start();
+				var title = Game.Find("Title");
+				Game.Click("DefaultStageButton");
+				Assert.False(title.activeSelf);
+				var stages = Game.Find("DefaultStage");
+				SceneManager.ChangeScene(SceneCache.CurrentDelete, null, null, SceneEffect.FadeOut, SceneEffect.FadeIn, Scene.DefaultStage);
+				Game.Frames();
+				Assert.True(stages == null, "the scene changed to itself is rebuilt");
+				Assert.NotNull(Game.Find("DefaultStage"));
+				Game.Back();
+				Assert.Same(title, Game.Find("Title"));
+			}
+		}
 	}
 }
