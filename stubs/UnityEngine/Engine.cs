@@ -103,12 +103,15 @@ namespace UnityEngine {
 
 		/// <summary>The first declaration of the method, walking up from the most derived class.</summary>
 		static MethodInfo Find(Type type, string name, int args) {
-			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
-				var m = t.GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args && !x.IsGenericMethod);
-				if (m != null) return m;
-			}
-			return null;
+			var key = Tuple.Create(type, name, args);
+			MethodInfo found;
+			if (methods.TryGetValue(key, out found)) return found;
+			for (var t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+				found = t.GetMethods(Flags).FirstOrDefault(x => x.Name == name && x.GetParameters().Length == args && !x.IsGenericMethod);
+			return methods[key] = found;
 		}
+
+		static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
 		internal static bool Call(MonoBehaviour mb, string name) { return Invoke(mb, name, null, false); }
 
