@@ -58,7 +58,7 @@ namespace Player {
 		}
 
 		public static IEnumerable<GameObject> Active() {
-			return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject);
+			return Engine.Roots().SelectMany(r => r.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).Where(g => !Scenes.OffScreen(g));
 		}
 
 		public static bool Click(string name) {
@@ -84,6 +84,7 @@ namespace Player {
 			var sb = new StringBuilder();
 			sb.AppendLine("== " + SceneManager.CurrentScene + " ==");
 			foreach (var go in Active()) {
+				if (Scenes.OnBoard(go)) continue;
 				var label = go.GetComponent<UILabel>();
 				var sprite = go.GetComponent<UISprite>();
 				bool button = go.GetComponents<MonoBehaviour>().Any(m => HasOnClick(m.GetType()));

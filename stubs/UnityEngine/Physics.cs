@@ -8,7 +8,7 @@ namespace UnityEngine {
 	public class Collider : Component {
 		public bool enabled { get; set; } = true;
 
-		/// <summary>The distance along the ray to the shape, or -1.</summary>
+		/// <summary>The distance along the ray to the shape, or -1 (also when the ray starts inside it, as Unity's casts skip those).</summary>
 		internal virtual float Intersect(Ray ray) { return -1; }
 	}
 
@@ -32,8 +32,8 @@ namespace UnityEngine {
 				tmin = Math.Max(tmin, Math.Min(t1, t2));
 				tmax = Math.Min(tmax, Math.Max(t1, t2));
 			}
-			if (tmax < tmin || tmax < 0) return -1;
-			return Math.Max(tmin, 0);
+			if (tmax < tmin || tmin < 0) return -1;
+			return tmin;
 		}
 	}
 
@@ -51,8 +51,7 @@ namespace UnityEngine {
 			if (disc < 0) return -1;
 			float sq = (float)Math.Sqrt(disc);
 			float t = -b - sq;
-			if (t < 0) t = -b + sq;
-			return t < 0 ? -1 : Math.Max(-b - sq, 0);
+			return t < 0 ? -1 : t;
 		}
 	}
 
