@@ -472,7 +472,6 @@ public abstract class StageBace : SceneBase
             {
                 Cross.GameObjectCustom.Destroy(currentLine.gameObject);
                 currentLine = null;
-                stagePointList.RemoveAt(stagePointList.Count - 1);
                 RemoveLastVertex();
                 if(stagePointList.Count == 1)
                 {

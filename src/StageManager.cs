@@ -300,7 +300,7 @@ public class StageManager : StageBace
 
 		// Clearing the current frontier stage unlocks the next one. Replaying an earlier stage
 		// does not advance it.
-		if (StageData.CurrentDafaultStage == StageId)
+		if (Type == StageType.Default && StageData.CurrentDafaultStage == StageId)
 			StageData.CurrentDafaultStage++;
 
 		if (stageFilter != null && !stageFilter.activeSelf)
