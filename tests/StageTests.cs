@@ -13,7 +13,6 @@ namespace Tests {
 			Game.Start();
 			StageData.CurrentDafaultStage = progress;
 			Game.Click("DefaultStageButton");
-			if (stage > 20) Game.Click("PageMarker 1");
 			Game.Click("StageButton " + ((stage - 1) % 20 + 1));
 			Assert.Equal(Scene.Stage, SceneManager.CurrentScene);
 		}

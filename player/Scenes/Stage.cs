@@ -1,5 +1,7 @@
 // The Stage scene: StageManager on the board, the title, the Pause, Undo and Reset buttons, the back key (StageBackButton),
-// the filter shown after a clear, the pause dialog and the built-in stage's result dialog.
+// the filter shown after a clear, the pause dialog and the built-in stage's result dialog. Parts of other issues
+// (Stage_<Part>) find the result's panel as "ResultDialog/ResultPanel" and may set StageDefaultStageResult.social and
+// StageManager's adController, userStageResult and favourite sprites.
 using System.Collections.Generic;
 using UnityEngine;
 using static Player.Build;
