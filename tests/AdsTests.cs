@@ -6,6 +6,52 @@ using Dialog = com.obveza.utility.Dialog;
 
 namespace Tests {
 	public class AdsTests {
+		/// <summary>From the title, opens built-in stage 1 and traces its own path.</summary>
+		internal static void ClearStage1() {
+			Game.Click("DefaultStageButton");
+			Game.Click("StageButton 1");
+			var v = StageData.LoadDefaultStage(1);
+			Commands.trace(Enumerable.Range(0, v.VertexCount).Select(i => (v.Vertex(i).y - 1) + "-" + (v.Vertex(i).x - 1)).ToArray());
+		}
+
+		[Fact]
+		public void AfterAClearTheInterstitialShowsAndTheNextResultStillOpens() {
+			using (new Harness()) {
+				Game.Start();
+				ClearStage1();
+				Assert.NotNull(Game.Find("ResultLabel"));
+				Assert.Equal(3, Engine.Printed.Count(l => l == "[phone] NendIcon show"));
+				Game.Click("NextButton");
+				Assert.Contains("[phone] AdMobInterstitial show", Engine.Printed);
+				Assert.Equal("Stage 2", Game.Find("StageTitle").GetComponent<UILabel>().text);
+				var v = StageData.LoadDefaultStage(2);
+				Commands.trace(Enumerable.Range(0, v.VertexCount).Select(i => (v.Vertex(i).y - 1) + "-" + (v.Vertex(i).x - 1)).ToArray());
+				Assert.NotNull(Game.Find("ResultLabel"));
+			}
+		}
+
+		[Fact]
+		public void WithoutALoadedInterstitialTheStageGoesOnAtOnce() {
+			using (new Harness(serverUp: false)) {
+				Game.Start();
+				ClearStage1();
+				Game.Click("NextButton");
+				Assert.DoesNotContain(Engine.Printed, l => l.StartsWith("[phone] AdMobInterstitial"));
+				Assert.Equal("Stage 2", Game.Find("StageTitle").GetComponent<UILabel>().text);
+			}
+		}
+
+		[Fact]
+		public void AStagesPageViewAndAStageButtonsEventReachAnalytics() {
+			using (new Harness()) {
+				Game.Start();
+				Game.Click("DefaultStageButton");
+				Game.Click("StageButton 1");
+				Assert.Contains("[phone] analytics UA-TEST-1 event \"DefaultStageSelect\" \"Click\" \"DefaultStageSelect_1\" 1", Engine.Printed);
+				Assert.Contains("[phone] analytics UA-TEST-1 page view \"DefaultStage\"", Engine.Printed);
+			}
+		}
+
 		[Fact]
 		public void BackKeyAtTheTitleShowsTheAdDialogAndItsQuitButtonQuits() {
 			using (new Harness()) {
