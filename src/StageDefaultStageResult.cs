@@ -44,7 +44,7 @@ public class StageDefaultStageResult : SimpleDialog
 			stageBackButton.enabled = false;
 
 		if (social != null)
-			social.ReplaceText(Service.UserStatus.user_name);
+			social.ReplaceText(Service.UserStatus == null ? null : Service.UserStatus.user_name);
 	}
 
 	/// <summary>

@@ -35,6 +35,7 @@ namespace Tests {
 			using (new Harness(serverUp: false)) {
 				Game.Start();
 				ClearStage1();
+				Assert.DoesNotContain(Engine.Printed, l => l.StartsWith("Exception"));
 				Game.Click("NextButton");
 				Assert.DoesNotContain(Engine.Printed, l => l.StartsWith("[phone] AdMobInterstitial"));
 				Assert.Equal("Stage 2", Game.Find("StageTitle").GetComponent<UILabel>().text);
