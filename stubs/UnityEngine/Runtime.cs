@@ -88,17 +88,17 @@ namespace UnityEngine {
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 
-		static Data data = Load(true);
+		static string path;
+		static Data data = Read();
 
-		static string FilePath { get { return Environment.GetEnvironmentVariable("PLAYER_PREFS"); } }
-
-		static Data Load(bool first) {
-			var path = FilePath;
+		/// <summary>The PLAYER_PREFS file of this run; Save writes back to the file the prefs came from.</summary>
+		static Data Read() {
+			path = Environment.GetEnvironmentVariable("PLAYER_PREFS");
 			if (string.IsNullOrEmpty(path) || !File.Exists(path)) return new Data();
 			return JsonSerializer.Deserialize<Data>(File.ReadAllText(path)) ?? new Data();
 		}
 
-		internal static void Load() { data = Load(false); }
+		internal static void Load() { data = Read(); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return data.ints.TryGetValue(key, out v) ? v : defaultValue; }
@@ -114,7 +114,6 @@ namespace UnityEngine {
 		static void Remove(string key) { data.ints.Remove(key); data.floats.Remove(key); data.strings.Remove(key); }
 
 		public static void Save() {
-			var path = FilePath;
 			if (string.IsNullOrEmpty(path)) return;
 			File.WriteAllText(path, JsonSerializer.Serialize(data));
 		}
