@@ -5,7 +5,12 @@ using UnityEngine;
 
 namespace Player {
 	public static class Program {
-		const string Help = "commands: click <object>, back, wait [frames], screen, restart, quit";
+		static string Help {
+			get {
+				var more = typeof(Commands).GetMethods(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static).Where(m => m.Name != "Run").Select(m => m.Name);
+				return "commands: click <object>, back, wait [frames], screen, restart, quit, " + string.Join(", ", more) + " (see README)";
+			}
+		}
 
 		public static void Main(string[] args) {
 			Game.Start();
