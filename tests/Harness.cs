@@ -33,7 +33,6 @@ namespace Tests {
 
 		public void Dispose() {
 			UnityEngine.Engine.Reset();
-			UnityEngine.PlayerPrefs.DeleteAll();
 			if (Server != null) Server.DisposeAsync().AsTask().Wait();
 			File.Delete(prefs);
 		}
