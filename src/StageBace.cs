@@ -644,6 +644,11 @@ public abstract class StageBace : SceneBase
             currentPoint.spriteName = "g_point_now_" + l_name;
         }
 
+        if(CurrentPoint_inScene != null)
+        {
+            CurrentPoint_inScene.spriteName = "g_point_now_" + l_name;
+        }
+
         var l_pointSpriteName = "g_point_" + l_name;
         if(stagePointList != null && stagePointList.Count > 0)
         {

@@ -29,6 +29,55 @@ namespace Tests {
 			}
 		}
 
+		static void OpenStage1() {
+			Game.Click("DefaultStageButton");
+			Game.Click("StageButton 1");
+			Assert.Equal(Scene.Stage, SceneManager.CurrentScene);
+		}
+
+		static string[] Sprites(string name) {
+			return Game.Active().Where(g => g.name.StartsWith(name)).Select(g => g.GetComponent<UISprite>().spriteName).Distinct().ToArray();
+		}
+
+		[Fact]
+		public void ChoosingRedReskinsAnOpenBoardAndTheNextOne() {
+			using (new Harness()) {
+				Game.Start();
+				OpenStage1();
+				Commands.trace(new[] { "1-0", "0-1" });
+				Assert.Equal(new[] { "g_point_1" }, Sprites("Point "));
+				Assert.Equal(new[] { "g_line_1_2" }, Sprites("Line"));
+
+				Global.Theme = Theme.Red; // what the dialog's colour choice does; the dialog is the title's
+				Assert.Equal(new[] { "g_point_3" }, Sprites("Point "));
+				Assert.Equal(new[] { "g_line_3_1" }, Sprites("StageLine"));
+				Assert.Equal(new[] { "g_line_3_2" }, Sprites("Line"));
+				Assert.Equal(new[] { "g_point_start_3" }, Sprites("StartPoint"));
+				Assert.Equal(new[] { "g_point_now_3" }, Sprites("CurrentPoint"));
+
+				Game.Start();
+				Game.Click("SettingButton");
+				Assert.True(Checked("Red"));
+				Game.Click("Green");
+				Game.Click("CloseButton");
+				OpenStage1();
+				Assert.Equal(new[] { "g_point_2" }, Sprites("Point "));
+				Assert.Equal(new[] { "g_line_2_1" }, Sprites("StageLine"));
+			}
+		}
+
+		[Fact]
+		public void EachPointTakenPlaysTheHitAndAClearTheClearSound() {
+			using (new Harness()) {
+				Game.Start();
+				OpenStage1();
+				Engine.Printed.Clear();
+				Commands.trace(new[] { "1-0", "0-1", "1-2", "2-1", "1-0" });
+				Assert.Equal(5, Engine.Printed.Count(l => l == "[sound] hit plays"));
+				Assert.Single(Engine.Printed, "[sound] clear plays");
+			}
+		}
+
 		[Fact]
 		public void NotificationChoiceIsKeptAcrossARestart() {
 			using (new Harness()) {

@@ -2,6 +2,8 @@
 // notifications off/on) and the Play Games sign-in switch, opened by the title's SettingButton and closed by its
 // CloseButton or the back key.
 using System.Collections.Generic;
+using System.Linq;
+using System.Text;
 using UnityEngine;
 using static Player.Build;
 
@@ -42,6 +44,17 @@ namespace Player {
 				ButtonSound(button.transform);
 			}
 			return Add<RadioButtonManager>(group, "radioButtonList", buttons);
+		}
+
+		/// <summary>The sprites the colour theme sets on each open board: points, stage lines, drawn lines, start and current.</summary>
+		static void Screen_BoardTheme(StringBuilder sb) {
+			foreach (var stage in Game.Active().Select(go => go.GetComponent<StageBace>()).Where(s => s != null)) {
+				var map = (StagePointMap)Get(stage, "stagePointMap");
+				if (map == null || !map.gameObject.activeInHierarchy) continue;
+				var names = map.GetComponentsInChildren<UISprite>().Where(s => s.spriteName.StartsWith("g_point") || s.spriteName.StartsWith("g_line"))
+					.Select(s => s.spriteName).Distinct();
+				sb.AppendLine("    theme " + string.Join(" ", names));
+			}
 		}
 	}
 }

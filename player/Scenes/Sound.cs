@@ -1,5 +1,6 @@
 // The sound: SoundManager in the boot scene with one AudioSource per Sound value (objects named bgm, button, clear
-// and hit), the title's BGM, and a button sound on the title's buttons.
+// and hit), the title's BGM, a button sound on the title's and the Stage scene's buttons, and the clear sound when the
+// Stage scene's result opens. (The hit sound is StageBace's own, on each point taken.)
 using UnityEngine;
 using static Player.Build;
 
@@ -18,7 +19,22 @@ namespace Player {
 		static void Title_Sound(GameObject root) {
 			Add<SoundPlayer>(Obj("Bgm", root), "sound", Sound.bgm, "type", SoundType.BGM, "enable", true);
 			foreach (var name in new[] { "DefaultStageButton", "UserStageButton", "ProduceButton", "SettingButton" })
-				ButtonSound(root.transform.Find(name));
+				ButtonSound(Child(root.transform, name));
+		}
+
+		static void Stage_Sound(GameObject root) {
+			foreach (var name in new[] { "PauseButton", "UndoButton", "ResetButton", "PauseDialog/PausePanel/ResumeButton",
+				"PauseDialog/PausePanel/PauseStageSelectButton", "ResultDialog/ResultPanel/NextButton", "ResultDialog/ResultPanel/ResultStageSelectButton" })
+				ButtonSound(Child(root.transform, name));
+			var result = root.transform.Find("ResultDialog");
+			if (result != null) Add<SoundPlayer>(Obj("ClearSound", result.gameObject), "sound", Sound.clear, "type", SoundType.SE, "enable", true);
+		}
+
+		/// <summary>The child at a path of names ("a/b"); null when there is none.</summary>
+		static Transform Child(Transform parent, string path) {
+			foreach (var name in path.Split('/'))
+				if (parent != null) parent = parent.Find(name);
+			return parent;
 		}
 
 		/// <summary>The button sound when the object is clicked.</summary>
