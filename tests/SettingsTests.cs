@@ -96,7 +96,7 @@ namespace Tests {
 		}
 
 		[Fact]
-		public void BackKeyClosesTheDialogAndLeavesTheTitle() {
+		public void BackKeyAndCloseButtonCloseTheDialog() {
 			using (new Harness()) {
 				Game.Start();
 				Game.Click("SettingButton");
