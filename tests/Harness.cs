@@ -33,7 +33,6 @@ namespace Tests {
 
 		public void Dispose() {
 			UnityEngine.Engine.Reset();
-			UnityEngine.PlayerPrefs.DeleteAll(); // else the next Harness's first Reset saves these prefs into its fresh file
 			if (Server != null) Server.DisposeAsync().AsTask().Wait();
 			File.Delete(prefs);
 		}

@@ -73,6 +73,7 @@ namespace Tests {
 			using (new Harness()) {
 				for (int i = 1; i < Scenes.RateSpan; i++) {
 					Game.Start();
+					if (i == 1) Commands.answer(new[] { "negative" }); // the first start's Play Games sign-in prompt
 					Assert.Null(Dialog.Open);
 				}
 				Game.Start();
