@@ -15,6 +15,7 @@ namespace Tests {
 
 		public Harness(bool serverUp = true) {
 			Environment.SetEnvironmentVariable("PLAYER_PREFS", prefs);
+			UnityEngine.PlayerPrefs.DeleteAll();
 			Environment.SetEnvironmentVariable("PHONE_COUNTRY", null);
 			Environment.SetEnvironmentVariable("PHONE_APPS", null);
 			Environment.SetEnvironmentVariable("PHONE_DEVICE_ID", null);
