@@ -156,5 +156,41 @@ namespace Player {
 			go.SetActive(false);
 			return dialog;
 		}
+
+		/// <summary>
+		/// The Stage scene's parts for a community stage: the favourite mark on the board, and the result shown on a clear
+		/// with its 1-5 stars, favourite, back to the list and the creator's other stages.
+		/// </summary>
+		static void Stage_UserResult(GameObject root) {
+			var manager = root.GetComponent<StageManager>();
+			var stageFavorite = Button(root, "StageFavorite", 250, 360, 60, 60);
+			Add<UIButton>(stageFavorite).onClick.Add(new EventDelegate(manager, "Favorite"));
+
+			var go = Obj("UserStageResult", root);
+			var frontFilter = Button(go, "UserStageResultFilter", 0, 0, Screen.width, Screen.height);
+			frontFilter.SetActive(false);
+			var window = Sprite(go, "UserStageResultWindow", "dialog", 0, 0, 560, 700).gameObject;
+			var tween = Add<TweenPosition>(window, "from", new Vector3(0, -Screen.height, 0), "to", Vector3.zero, "duration", 0.2f);
+			tween.enabled = false;
+			Label(window, "UserStageResultTitle", "Clear!", 0, 280);
+			var stars = new Rate[5];
+			for (int i = 1; i <= 5; i++) {
+				var star = Button(window, "Star " + i, -160 + 80 * (i - 1), 150, 70, 70);
+				star.GetComponent<UISprite>().spriteName = "rate_off";
+				stars[i - 1] = Add<Rate>(star, "index", i, "sprite", star.GetComponent<UISprite>());
+			}
+			var rate = Add<RateManager>(Obj("Stars", window), "rate", stars);
+			var favoriteBackground = Sprite(window, "ResultFavoriteBackground", "favorite_background", 0, 20, 300, 70);
+			var favorite = Button(window, "ResultFavorite", 0, 20, 60, 60);
+			Add<UIButton>(favorite).onClick.Add(new EventDelegate(manager, "Favorite"));
+			var dialog = Add<StageUserStageResult>(go, "frontFilter", frontFilter, "tweener", new System.Collections.Generic.List<UITweener> { tween },
+				"appearance", new System.Collections.Generic.List<GameObject>(), "rate", rate, "stageBackButton", System.Linq.Enumerable.FirstOrDefault(root.GetComponentsInChildren<StageBackButton>(true)));
+			Add<UIButton>(Button(window, "ResultList", -140, -200)).onClick.Add(new EventDelegate(dialog, "UserStage"));
+			Add<UIButton>(Button(window, "ResultOther", 140, -200)).onClick.Add(new EventDelegate(dialog, "Other"));
+			go.SetActive(false);
+
+			Set(manager, "userStageResult", dialog, "stagefavoriteSprite", stageFavorite, "resultfavoriteSprite", favorite,
+				"resultfavoriteBackgroundSprite", favoriteBackground);
+		}
 	}
 }
