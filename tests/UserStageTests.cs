@@ -130,5 +130,101 @@ namespace Tests {
 				Assert.Equal(Scene.UserStage, SceneManager.CurrentScene);
 			}
 		}
+
+		static UISprite Sprite(string name) {
+			return Game.Find(name).GetComponent<UISprite>();
+		}
+
+		static bool Shown(string row, string mark) {
+			var t = Game.Find(row).transform.Find(mark);
+			return t != null && t.gameObject.activeSelf;
+		}
+
+		[Fact]
+		public void ClearRateAndFavouriteAStageThenSeeTheMarksInTheList() {
+			using (var h = new Harness()) {
+				Publish(h, "other", "alice", 2, "3_3_1_1_2_1_3_1");
+				Game.Start();
+				Game.Click("UserStageButton");
+				Assert.False(Shown("Stage 0", "Check"));
+				Assert.False(Shown("Stage 0", "Favorite"));
+				Game.Click("Stage 0");
+				Assert.Equal(Scene.Stage, SceneManager.CurrentScene);
+				Assert.Equal("alice", Text("StageTitle"));
+
+				Commands.trace(new[] { "0-0", "0-1", "0-2" });
+				var result = h.State.UserOf("device-0001").Results[1];
+				Assert.True(result.Clear);
+				Assert.NotNull(Game.Find("UserResultLabel"));
+
+				Game.Click("Star 4");
+				Assert.Equal(4, result.Star);
+				Assert.Equal("rate_on", Sprite("Star 4").spriteName);
+				Assert.Equal("rate_off", Sprite("Star 5").spriteName);
+
+				Game.Click("ResultFavorite");
+				Assert.True(result.Favorite);
+				Assert.Equal("favorite_1", Sprite("ResultFavorite").spriteName);
+				Assert.Equal("favorite_1", Sprite("StageFavorite").spriteName);
+
+				Game.Click("ResultListButton");
+				Assert.Equal(Scene.UserStage, SceneManager.CurrentScene);
+				Game.Back();
+				Game.Click("UserStageButton");
+				Assert.True(Shown("Stage 0", "Check"));
+				Assert.True(Shown("Stage 0", "Favorite"));
+				Assert.Equal(4f, Game.Find("Stage 0").GetComponent<UserStageIndex>().Rate);
+				Assert.Equal("Play : 1", Text("Play"));
+			}
+		}
+
+		[Fact]
+		public void OtherShowsTheCreatorsOtherStages() {
+			using (var h = new Harness()) {
+				Publish(h, "bob-device", "bob", 5, "3_3_1_1_2_2");
+				Publish(h, "other", "alice", 2, "3_3_1_2_2_2", "3_3_1_1_2_1");
+				Game.Start();
+				Game.Click("UserStageButton");
+				Game.Click("Stage 0");
+				Commands.trace(new[] { "0-0", "0-1" });
+				Game.Click("ResultOtherButton");
+				Assert.Equal(Scene.Search, SceneManager.CurrentScene);
+				Assert.Equal("alice", Text("SearchTitle"));
+				Assert.Equal(new[] { "alice" }, Names());
+
+				Game.Click("Stage 0");
+				Assert.Equal("board 3x3: points 1-0 1-1", Game.Screen().Split('\n').First(l => l.Contains("board")).Trim());
+				Game.Click("PauseButton");
+				Game.Click("PauseStageSelectButton");
+				Assert.Equal(Scene.Search, SceneManager.CurrentScene);
+				Game.Back();
+				Assert.Equal(Scene.UserStage, SceneManager.CurrentScene);
+				Game.Back();
+				Assert.Equal(Scene.Title, SceneManager.CurrentScene);
+			}
+		}
+
+		[Fact]
+		public void LeavingAStageUnsolvedCountsATryButNoClear() {
+			using (var h = new Harness()) {
+				Publish(h, "other", "alice", 2, "3_3_1_1_2_1_3_1", "3_3_1_2_2_2");
+				Game.Start();
+				Game.Click("UserStageButton");
+				Game.Click("Stage 1");
+				Commands.trace(new[] { "0-0", "0-1" });
+				Game.Back();
+				Game.Click("PauseStageSelectButton");
+				Assert.Equal(Scene.UserStage, SceneManager.CurrentScene);
+				var result = h.State.UserOf("device-0001").Results[1];
+				Assert.True(result.Try);
+				Assert.False(result.Clear);
+
+				Game.Click("FilterButton");
+				Game.Click("TriedPlus");
+				Game.Click("FilterOk");
+				Assert.Single(Names());
+				Assert.False(Shown("Stage 0", "Check"));
+			}
+		}
 	}
 }

@@ -1,5 +1,6 @@
 // The UserStage scene (community stages): the category tabs and their bar, one list per category with its pool of
 // rows, the filter dialog and the search input.
+using System.Linq;
 using UnityEngine;
 using static Player.Build;
 
@@ -159,38 +160,38 @@ namespace Player {
 
 		/// <summary>
 		/// The Stage scene's parts for a community stage: the favourite mark on the board, and the result shown on a clear
-		/// with its 1-5 stars, favourite, back to the list and the creator's other stages.
+		/// with its 1-5 stars, favourite, back to the list and the creator's other stages. Named to run before the parts
+		/// that add to every result dialog (Ads, Share).
 		/// </summary>
-		static void Stage_UserResult(GameObject root) {
+		static void Stage_AddUserResult(GameObject root) {
 			var manager = root.GetComponent<StageManager>();
-			var stageFavorite = Button(root, "StageFavorite", 250, 360, 60, 60);
-			Add<UIButton>(stageFavorite).onClick.Add(new EventDelegate(manager, "Favorite"));
+			var stageFavorite = MethodButton(root, "StageFavorite", manager, "Favorite", 50, 420);
+			stageFavorite.GetComponent<UISprite>().SetDimensions(60, 60);
 
-			var go = Obj("UserStageResult", root);
-			var frontFilter = Button(go, "UserStageResultFilter", 0, 0, Screen.width, Screen.height);
-			frontFilter.SetActive(false);
-			var window = Sprite(go, "UserStageResultWindow", "dialog", 0, 0, 560, 700).gameObject;
-			var tween = Add<TweenPosition>(window, "from", new Vector3(0, -Screen.height, 0), "to", Vector3.zero, "duration", 0.2f);
-			tween.enabled = false;
-			Label(window, "UserStageResultTitle", "Clear!", 0, 280);
+			GameObject panel;
+			var resultRoot = SlideDialog(root, "UserResult", out panel);
+			var result = Add<StageUserStageResult>(resultRoot, SlideDialogFields(resultRoot, panel));
+			Label(panel, "UserResultLabel", "Clear!", 0, 200);
 			var stars = new Rate[5];
 			for (int i = 1; i <= 5; i++) {
-				var star = Button(window, "Star " + i, -160 + 80 * (i - 1), 150, 70, 70);
-				star.GetComponent<UISprite>().spriteName = "rate_off";
+				var star = Button(panel, "Star " + i, -160 + 80 * (i - 1), 100, 70, 70);
 				stars[i - 1] = Add<Rate>(star, "index", i, "sprite", star.GetComponent<UISprite>());
 			}
-			var rate = Add<RateManager>(Obj("Stars", window), "rate", stars);
-			var favoriteBackground = Sprite(window, "ResultFavoriteBackground", "favorite_background", 0, 20, 300, 70);
-			var favorite = Button(window, "ResultFavorite", 0, 20, 60, 60);
-			Add<UIButton>(favorite).onClick.Add(new EventDelegate(manager, "Favorite"));
-			var dialog = Add<StageUserStageResult>(go, "frontFilter", frontFilter, "tweener", new System.Collections.Generic.List<UITweener> { tween },
-				"appearance", new System.Collections.Generic.List<GameObject>(), "rate", rate, "stageBackButton", System.Linq.Enumerable.FirstOrDefault(root.GetComponentsInChildren<StageBackButton>(true)));
-			Add<UIButton>(Button(window, "ResultList", -140, -200)).onClick.Add(new EventDelegate(dialog, "UserStage"));
-			Add<UIButton>(Button(window, "ResultOther", 140, -200)).onClick.Add(new EventDelegate(dialog, "Other"));
-			go.SetActive(false);
+			var rate = Add<RateManager>(Obj("Stars", panel), "rate", stars);
+			var favoriteBackground = Sprite(panel, "ResultFavoriteBackground", "favorite_background", 0, 0, 300, 80);
+			var favorite = MethodButton(panel, "ResultFavorite", manager, "Favorite", 0, 0);
+			MethodButton(panel, "ResultListButton", result, "UserStage", -120, -120);
+			MethodButton(panel, "ResultOtherButton", result, "Other", 120, -120);
+			Set(result, "rate", rate, "stageBackButton", root.GetComponentsInChildren<StageBackButton>(true)[0]);
 
-			Set(manager, "userStageResult", dialog, "stagefavoriteSprite", stageFavorite, "resultfavoriteSprite", favorite,
+			Set(manager, "userStageResult", result, "stagefavoriteSprite", stageFavorite, "resultfavoriteSprite", favorite,
 				"resultfavoriteBackgroundSprite", favoriteBackground);
+		}
+
+		/// <summary>The rating of each stage row shown (its rate sprite is that many stars wide).</summary>
+		static void Screen_UserStageRating(System.Text.StringBuilder sb) {
+			foreach (var row in Game.Active().Select(g => g.GetComponent<UserStageIndex>()).Where(r => r != null && r.Rate > 0))
+				sb.AppendLine("  " + row.name + " rating " + row.Rate + " of 5");
 		}
 	}
 }
