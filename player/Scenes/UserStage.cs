@@ -117,6 +117,13 @@ namespace Player {
 			return new RadioText.Element { value = value, jpText = jp, usText = us };
 		}
 
+		/// <summary>Any size (0), then each grid size the editor makes.</summary>
+		static RadioText.Element[] GridChoices() {
+			var choices = new System.Collections.Generic.List<RadioText.Element> { Choice(0, "すべて", "Any") };
+			for (int n = Define.GridMin; n <= Define.GridMax; n++) choices.Add(Choice(n, n.ToString(), n.ToString()));
+			return choices.ToArray();
+		}
+
 		/// <summary>A choice with its label and - / + buttons; the choices are kept in PlayerPrefs under saveKey.</summary>
 		static RadioText Radio(GameObject parent, string name, float y, params RadioText.Element[] elements) {
 			var go = Obj(name, parent, 0, y);
@@ -136,8 +143,8 @@ namespace Player {
 			var tween = Add<TweenPosition>(window, "from", new Vector3(0, -Screen.height, 0), "to", Vector3.zero, "duration", 0.2f);
 			tween.enabled = false;
 			Label(window, "FilterTitle", "Filter", 0, 360);
-			var width = Radio(window, "Width", 280, Choice(0, "すべて", "Any"), Choice(3, "3", "3"), Choice(4, "4", "4"), Choice(5, "5", "5"));
-			var height = Radio(window, "Height", 200, Choice(0, "すべて", "Any"), Choice(3, "3", "3"), Choice(4, "4", "4"), Choice(5, "5", "5"));
+			var width = Radio(window, "Width", 280, GridChoices());
+			var height = Radio(window, "Height", 200, GridChoices());
 			var tried = Radio(window, "Tried", 120, Choice(-1, "すべて", "Any"), Choice(1, "挑戦済み", "Tried"), Choice(0, "未挑戦", "Not tried"));
 			var cleared = Radio(window, "Cleared", 40, Choice(-1, "すべて", "Any"), Choice(1, "クリア済み", "Cleared"), Choice(0, "未クリア", "Not cleared"));
 			var icons = new System.Collections.Generic.List<UserStageCategoryFilterIcon>();
