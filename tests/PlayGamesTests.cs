@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using com.obveza.utility;
 using Cross;
@@ -70,15 +71,15 @@ namespace Tests {
 			}
 		}
 
-		/// <summary>A community stage of another player, opened in the Stage scene as the community list does
-		/// (StageManager.SelectStage, then the scene), and traced to its clear.</summary>
-		static void ClearCommunityStage(Harness h, int id) {
-			h.State.Stages.Add(new ServerState.Stage { StageId = id, OwnerDevice = "device-0002", Problem = "3_3_1_2_2_1_3_2_2_3_1_2", Width = 3, Height = 3 });
-			StageManager.SelectStage(StageManager.StageType.User, id);
-			SceneManager.ChangeScene(Scene.Stage, SceneEffect.FadeOut, SceneEffect.FadeIn);
-			Game.Frames();
-			Commands.trace(new[] { "1-0", "0-1", "1-2", "2-1", "1-0" });
-			Assert.True(h.State.UserOf("device-0001").Results[id].Clear);
+		/// <summary>Another player publishes a stage; this player opens it from the community list and clears it.</summary>
+		static void ClearCommunityStage(Harness h) {
+			h.State.Handle("/onedrawweb/rest/user/updateUserStatus", new Dictionary<string, string> { { "device_id", "other" }, { "user_name", "alice" }, { "icon_id", "2" } });
+			h.State.Handle("/onedrawweb/rest/stage/updateUserStage", new Dictionary<string, string> {
+				{ "device_id", "other" }, { "stage_id", "-1" }, { "problem", "3_3_1_1_2_1_3_1" }, { "difficulty", "1" }, { "delete_flg", "0" } });
+			Game.Click("UserStageButton");
+			Game.Click("Stage 0");
+			Commands.trace(new[] { "0-0", "0-1", "0-2" });
+			Assert.Equal("Clear!", Game.Find("UserResultLabel").GetComponent<UILabel>().text);
 		}
 
 		[Fact]
@@ -87,14 +88,15 @@ namespace Tests {
 				Game.Start();
 				Dialog.Answer(Dialog.Negative);
 				Game.Frames();
-				ClearCommunityStage(h, 7);
+				ClearCommunityStage(h);
 				Assert.DoesNotContain(Engine.Printed, line => line.StartsWith("[playgames]"));
 
 				Game.Start();
 				Game.Click("SettingButton");
 				Game.Click("PlayGamesSwitch");
+				Game.Click("CloseButton");
 				Engine.Printed.Clear();
-				ClearCommunityStage(h, 8);
+				ClearCommunityStage(h);
 				// stage_extra_total 2 (both community clears) + stage_current 1
 				Assert.Equal(new[] { "[playgames] score 3 posted to LEADERBOARD_ID_USER_STAGE_CLEAR" }, Engine.Printed.Where(l => l.StartsWith("[playgames]")));
 			}

@@ -1,6 +1,6 @@
 // The sound: SoundManager in the boot scene with one AudioSource per Sound value (objects named bgm, button, clear
-// and hit), the title's BGM, a button sound on the title's and the Stage scene's buttons, and the clear sound when the
-// Stage scene's result opens. (The hit sound is StageBace's own, on each point taken.)
+// and hit), the title's BGM, a button sound on the title's and the Stage scene's buttons, and the clear sound when a
+// result of the Stage scene opens. (The hit sound is StageBace's own, on each point taken.)
 using UnityEngine;
 using static Player.Build;
 
@@ -24,10 +24,13 @@ namespace Player {
 
 		static void Stage_Sound(GameObject root) {
 			foreach (var name in new[] { "PauseButton", "UndoButton", "ResetButton", "PauseDialog/PausePanel/ResumeButton",
-				"PauseDialog/PausePanel/PauseStageSelectButton", "ResultDialog/ResultPanel/NextButton", "ResultDialog/ResultPanel/ResultStageSelectButton" })
+				"PauseDialog/PausePanel/PauseStageSelectButton", "ResultDialog/ResultPanel/NextButton", "ResultDialog/ResultPanel/ResultStageSelectButton",
+				"UserResultDialog/UserResultPanel/ResultListButton", "UserResultDialog/UserResultPanel/ResultOtherButton" })
 				ButtonSound(Child(root.transform, name));
-			var result = root.transform.Find("ResultDialog");
-			if (result != null) Add<SoundPlayer>(Obj("ClearSound", result.gameObject), "sound", Sound.clear, "type", SoundType.SE, "enable", true);
+			foreach (var name in new[] { "ResultDialog", "UserResultDialog" }) {
+				var result = root.transform.Find(name);
+				if (result != null) Add<SoundPlayer>(Obj("ClearSound", result.gameObject), "sound", Sound.clear, "type", SoundType.SE, "enable", true);
+			}
 		}
 
 		/// <summary>The child at a path of names ("a/b"); null when there is none.</summary>
