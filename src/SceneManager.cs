@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Moves between the scenes: plays the out effect, lets the scene finish, applies the cache policy
 /// and the history, then shows the target (cached, or loaded by name) and plays the in effect.
-/// The effects are the SceneEffectBase components under this object.
+/// The effects are the SceneEffectBase components under this object. A change asked for while
+/// another runs follows once that one has finished.
 /// </summary>
 public class SceneManager : Cross.SingletonDontDestroy<SceneManager>
 {
@@ -20,6 +21,8 @@ public class SceneManager : Cross.SingletonDontDestroy<SceneManager>
 	private Scene loading;
 
 	private Action<SceneBase> loaded;
+
+	private Action queued;
 
 	public static Scene CurrentScene
 	{
@@ -41,8 +44,14 @@ public class SceneManager : Cross.SingletonDontDestroy<SceneManager>
 	/// </summary>
 	public static void ChangeScene(SceneCache cache, Action interval, Action finish, SceneEffect @out, SceneEffect @in, params Scene[] scene)
 	{
-		if (Instance == null || Instance.busy || scene == null || scene.Length == 0)
+		if (Instance == null || scene == null || scene.Length == 0)
 			return;
+
+		if (Instance.busy)
+		{
+			Instance.queued = () => ChangeScene(cache, interval, finish, @out, @in, scene);
+			return;
+		}
 
 		var next = new List<Scene>();
 		if (cache != SceneCache.AllDelete && cache != SceneCache.AllHistoryDelete)
@@ -64,7 +73,16 @@ public class SceneManager : Cross.SingletonDontDestroy<SceneManager>
 
 	public static void BackScene(SceneCache cache, Action interval, Action finish, SceneEffect @out, SceneEffect @in)
 	{
-		if (Instance == null || Instance.busy || Instance.history.Count < 2)
+		if (Instance == null)
+			return;
+
+		if (Instance.busy)
+		{
+			Instance.queued = () => BackScene(cache, interval, finish, @out, @in);
+			return;
+		}
+
+		if (Instance.history.Count < 2)
 			return;
 
 		var next = new List<Scene>(Instance.history);
@@ -133,6 +151,13 @@ public class SceneManager : Cross.SingletonDontDestroy<SceneManager>
 
 						if (finish != null)
 							finish();
+
+						if (queued != null)
+						{
+							var waiting = queued;
+							queued = null;
+							waiting();
+						}
 					}));
 				});
 			};

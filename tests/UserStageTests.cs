@@ -196,8 +196,7 @@ namespace Tests {
 				Assert.Equal("board 3x3: points 1-0 1-1", Game.Screen().Split('\n').First(l => l.Contains("board")).Trim());
 				Game.Click("PauseButton");
 				Game.Click("PauseStageSelectButton");
-				Assert.Equal(Scene.Search, SceneManager.CurrentScene);
-				Game.Back();
+				Game.Frames();
 				Assert.Equal(Scene.UserStage, SceneManager.CurrentScene);
 				Game.Back();
 				Assert.Equal(Scene.Title, SceneManager.CurrentScene);
