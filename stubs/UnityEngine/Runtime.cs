@@ -167,12 +167,16 @@ namespace UnityEngine {
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
 	}
 
-	/// <summary>A real HTTP request, done when constructed so runs repeat exactly; the game polls isDone.</summary>
+	/// <summary>A real HTTP request, answered when constructed so runs repeat exactly; the game polls isDone, which
+	/// turns true on the next frame, as no request finishes within the frame that sent it.</summary>
 	public class WWW : IDisposable {
 		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
 
+		readonly int sentFrame = Time.frameCount;
+		bool answered;
+
 		public string url { get; private set; }
-		public bool isDone { get; private set; }
+		public bool isDone { get { return answered && Time.frameCount > sentFrame; } }
 		public string error { get; private set; }
 		public string text { get; private set; }
 		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text ?? ""); } }
@@ -193,7 +197,7 @@ namespace UnityEngine {
 				error = e.GetBaseException().Message;
 				text = "";
 			}
-			isDone = true;
+			answered = true;
 		}
 
 		public void Dispose() { }
