@@ -11,6 +11,7 @@ public class StageViewSwitchButton : SwitchButton
     {
         base.OnAsync();
         
+        status = true;
         Tween();
     }
     
@@ -18,6 +19,7 @@ public class StageViewSwitchButton : SwitchButton
     {
         base.OffAsync();
         
+        status = false;
         Tween();
     }
     

@@ -51,15 +51,15 @@ namespace Player {
 			var registerOut = Add<ProduceRegisterTweenManager>(Obj("RegisterOut", root), "end", panelsOut);
 
 			// Name: the input and Next, which shows only for an acceptable name.
-			Label(name, "RegisterNameTitle", Utility.Japanese ? "クリエイター名を入力してください" : "Enter your creator name", 0, 200);
+			Label(name, "RegisterNameTitle", "Enter your creator name", 0, 200);
 			var inputGo = Obj("NameInput", name, 0, 50);
 			var input = Add<UIInput>(inputGo, "label", Label(inputGo, "NameInputLabel", ""));
-			input.defaultText = Utility.Japanese ? "名前" : "Name";
+			input.defaultText = "Name";
 			var nameNext = Calls(name, "NameNextButton", 200, -200, nameToIcon, "StartPlayForward", nameToIcon, "EndPlayForward");
 			Add<ProduceRegisterName>(name, "input", input, "nextButton", nameNext);
 
 			// Icon: the choices, Next once one is chosen, Back to the name.
-			Label(icon, "RegisterIconTitle", Utility.Japanese ? "アイコンを選んでください" : "Choose your icon", 0, 300);
+			Label(icon, "RegisterIconTitle", "Choose your icon", 0, 300);
 			var buttons = new ProduceRegisterIconButton[RegisterIcons];
 			for (int i = 0; i < RegisterIcons; i++) {
 				var go = Button(icon, "IconButton" + (i + 1), -225 + 150 * (i % 4), 150 - 150 * (i / 4), 120, 120);
@@ -74,7 +74,7 @@ namespace Player {
 			Add<ProduceRegisterIcon>(icon, "nextButton", iconNext, "buttonList", new System.Collections.Generic.List<ProduceRegisterIconButton>(buttons));
 
 			// Decision: the chosen name and icon, Decide (registers) and Back to the icons.
-			Label(decision, "RegisterDecisionTitle", Utility.Japanese ? "この内容で登録しますか？" : "Register with this name and icon?", 0, 300);
+			Label(decision, "RegisterDecisionTitle", "Register with this name and icon?", 0, 300);
 			var decisionName = Label(decision, "DecisionName", "", 0, 50);
 			var decisionIcon = Sprite(decision, "DecisionIcon", "", 0, 150, 120, 120);
 			Calls(decision, "DecisionButton", 200, -200, manager, "Decision", registerOut, "EndPlayForward");
