@@ -31,6 +31,7 @@ namespace Tests {
 			UnityEngine.Engine.Reset();
 			if (Server != null) Server.DisposeAsync().AsTask().Wait();
 			File.Delete(prefs);
+			UnityEngine.PlayerPrefs.DeleteAll();
 		}
 	}
 }
