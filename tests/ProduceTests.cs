@@ -66,12 +66,15 @@ namespace Tests {
 				h.State.UserOf(Device).UserName = "Ann";
 				Publish(h, "3_3_1_1_2_1_2_2_1_1");
 				Publish(h, "4_5_1_1_4_5", true);
+				h.State.UserOf("device-0002").Results[1] = new ServerState.Result { Star = 4, Favorite = true };
 				Game.Start();
 				Game.Click("ProduceButton");
 
 				Assert.Equal("No.1", Text("No#1"));
 				Assert.Equal("Stage : 3x3", Text("Grid#1"));
 				Assert.Equal("Public", Text("Status#1"));
+				Assert.Equal("x1", Text("Favorites#1"));
+				Assert.Contains("rating No.1: 4 stars", Game.Screen());
 				Assert.Equal("Stage : 4x5", Text("Grid#2"));
 				Assert.Equal("Hidden", Text("Status#2"));
 				Assert.Equal("Play : 0", Text("Plays#2"));

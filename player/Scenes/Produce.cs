@@ -1,5 +1,6 @@
 // The Produce scene: registering a creator name and icon (three panels that slide in turn), and My stages (the
 // user's own stages in a recycled pool of rows, two stages a row) with the button to the stage editor.
+using System.Text;
 using UnityEngine;
 using static Player.Build;
 
@@ -119,6 +120,16 @@ namespace Player {
 			var left = ProduceIndex(row, -150);
 			var right = ProduceIndex(row, 150);
 			return Add<ProduceStageIndexGroup>(row, "areaSprite", area, "indexList", new System.Collections.Generic.List<ProduceStageIndex> { left, right });
+		}
+
+		/// <summary>The rating each shown stage's star sprite draws (its width in star heights), e.g. "rating No.1: 4 stars".</summary>
+		static void Screen_ProduceRating(StringBuilder sb) {
+			foreach (var go in Game.Active()) {
+				var index = go.GetComponent<ProduceStageIndex>();
+				if (index == null) continue;
+				var rate = (UISprite)Build.Get(index, "rateSprite");
+				sb.AppendLine("  rating " + ((UILabel)Build.Get(index, "noLabel")).text + ": " + ((float)rate.width / rate.height).ToString("0.#", System.Globalization.CultureInfo.InvariantCulture) + " stars");
+			}
 		}
 
 		static ProduceStageIndex ProduceIndex(GameObject row, float x) {
