@@ -139,9 +139,11 @@ namespace Tests {
 				Assert.Equal(drawn, Path(editor));
 				Assert.Equal(saved, StageData.Serialize((Stage)Build.Get(editor, "stage")));
 
+				Trace("2-1", "2-2");
 				Game.Click("SaveButton");
-				Assert.NotNull(Game.Find("OverwriteYesButton"));
-				Game.Click("OverwriteNoButton");
+				Game.Click("OverwriteYesButton");
+				Assert.Equal(saved + "_3_3", PlayerPrefs.GetString(StageCreateManager.SaveKey));
+				Game.Click("SavedOkButton");
 				Game.Click("DeleteButton");
 				Game.Click("DeleteYesButton");
 				Assert.Equal("", PlayerPrefs.GetString(StageCreateManager.SaveKey));

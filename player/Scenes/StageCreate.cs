@@ -48,15 +48,12 @@ namespace Player {
 
 			var saveCheck = Dialog2(root, "Overwrite", out panel);
 			Label(panel, "OverwriteLabel", "Overwrite the saved stage?", 0, 100);
-			var yes = MethodButton(panel, "OverwriteYesButton", manager, "Save", -150, -100);
-			yes.GetComponent<UIButton>().onClick.Add(new EventDelegate(saveCheck, "Close"));
-			yes.GetComponent<UIButton>().onClick.Add(new EventDelegate(save, "Play"));
+			Calls(panel, "OverwriteYesButton", -150, -100, manager, "Save", saveCheck, "Close", save, "Play");
 			MethodButton(panel, "OverwriteNoButton", saveCheck, "Close", 150, -100);
 
 			var deleteCheck = Dialog2(root, "Delete", out panel);
 			Label(panel, "DeleteLabel", "Delete the saved stage?", 0, 100);
-			MethodButton(panel, "DeleteYesButton", manager, "Delete", -150, -100)
-				.GetComponent<UIButton>().onClick.Add(new EventDelegate(deleteCheck, "Close"));
+			Calls(panel, "DeleteYesButton", -150, -100, manager, "Delete", deleteCheck, "Close");
 			MethodButton(panel, "DeleteNoButton", deleteCheck, "Close", 150, -100);
 
 			var register = PublishDialogs(root);
