@@ -14,7 +14,7 @@ namespace Tests {
 		}
 
 		static void Type(string input, string text) {
-			Commands.input(new[] { input, text });
+			Commands.type(new[] { input, text });
 		}
 
 		/// <summary>A stage of this device, published on the server stand-in.</summary>

@@ -6,9 +6,6 @@ using static Player.Build;
 
 namespace Player {
 	public static partial class Scenes {
-		/// <summary>Icons offered at registration: user_icon_1 .. user_icon_N.</summary>
-		public const int RegisterIcons = 8;
-
 		public static GameObject Produce() {
 			var root = Root("Produce");
 			var back = BackButton(root);
@@ -61,8 +58,8 @@ namespace Player {
 
 			// Icon: the choices, Next once one is chosen, Back to the name.
 			Label(icon, "RegisterIconTitle", "Choose your icon", 0, 300);
-			var buttons = new ProduceRegisterIconButton[RegisterIcons];
-			for (int i = 0; i < RegisterIcons; i++) {
+			var buttons = new ProduceRegisterIconButton[UserIcons];
+			for (int i = 0; i < UserIcons; i++) {
 				var go = Button(icon, "IconButton" + (i + 1), -225 + 150 * (i % 4), 150 - 150 * (i / 4), 120, 120);
 				go.GetComponent<UISprite>().spriteName = Define.IconSpriteBaceName + (i + 1);
 				var frame = Sprite(go, "IconFrame", "frame", 0, 0, 130, 130);
