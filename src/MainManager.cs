@@ -33,6 +33,8 @@ public class MainManager : SingletonDontDestroy<MainManager>
 				if (current < result.stage_current) {
 					StageData.CurrentDafaultStage = result.stage_current;
 				}
+
+				GooglePlayGamesInitialize.UpdateStatus();
 			}
 		);
 	}

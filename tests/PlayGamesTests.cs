@@ -115,5 +115,24 @@ namespace Tests {
 				Assert.DoesNotContain("[playgames] achievement ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_100 unlocked", Engine.Printed);
 			}
 		}
+
+		[Fact]
+		public void PublishingAStageWhileSignedInUnlocksStageCreate() {
+			using (var h = new Harness()) {
+				h.State.UserOf("device-0001").UserName = "Ann";
+				Game.Start();
+				Dialog.Answer(Dialog.Positive);
+				Game.Frames();
+				Game.Click("ProduceButton");
+				Game.Click("CreateButton");
+				Game.Click("GridDecideButton");
+				Commands.trace(new[] { "0-0", "0-1", "1-1", "1-0" });
+				Game.Click("PublishButton");
+				Game.Click("PublishYesButton");
+				Assert.Single(h.State.Stages);
+				Game.Click("PublishedOkButton");
+				Assert.Contains("[playgames] achievement ACHIEVEMENT_ID_STAGE_CREATE unlocked", Engine.Printed);
+			}
+		}
 	}
 }
