@@ -33,8 +33,6 @@ public class MainManager : SingletonDontDestroy<MainManager>
 				if (current < result.stage_current) {
 					StageData.CurrentDafaultStage = result.stage_current;
 				}
-
-				GooglePlayGamesInitialize.UpdateStatus();
 			}
 		);
 	}

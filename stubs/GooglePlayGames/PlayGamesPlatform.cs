@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in's PlayGamesPlatform: the members Cross.GooglePlayGamesManager calls.
-// Signing in always succeeds (there is no account to choose) and, as on the phone, answers on a later frame; signing
+// Signing in always succeeds (there is no account to choose) and, as on the phone, answers half a second later; signing
 // out works; a score or achievement sent while signed in is printed, sent while signed out it fails.
 using System;
 using UnityEngine;
@@ -25,11 +25,13 @@ namespace GooglePlayGames {
 			};
 		}
 
-		/// <summary>Completes a sign-in on the next frame.</summary>
+		/// <summary>Completes a sign-in half a second later, as a round trip to the sign-in service takes a while.</summary>
 		class SignIn : MonoBehaviour {
 			public Action done;
+			int frames = 30;
 
 			void Update() {
+				if (--frames > 0) return;
 				Destroy(gameObject);
 				done();
 			}
