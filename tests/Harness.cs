@@ -32,6 +32,7 @@ namespace Tests {
 		public string Prefs { get { return prefs; } }
 
 		public void Dispose() {
+			Environment.SetEnvironmentVariable("PLAYER_PREFS", null);
 			UnityEngine.Engine.Reset();
 			if (Server != null) Server.DisposeAsync().AsTask().Wait();
 			File.Delete(prefs);
