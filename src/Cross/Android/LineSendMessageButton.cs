@@ -5,41 +5,21 @@ namespace Cross.Android
 	/// <summary>
 	/// A button that sends a LINE message on click: with LINE installed the message scheme is opened
 	/// through UrlScheme and the result goes to target's method; without it the not-installed dialog
-	/// shows. Set runs on enable too, so a subclass can choose its text and hide itself.
+	/// shows. The fields and editor defaults are TweetButton's; Set runs on enable too, so a subclass
+	/// can choose its text and hide itself.
 	/// </summary>
 	[ExecuteInEditMode]
-	public class LineSendMessageButton : MonoBehaviour
+	public class LineSendMessageButton : TweetButton
 	{
 		private const string PackageName = "jp.naver.line.android";
 		private const string SendMessageUrl = "line://msg/text/";
-
-		[SerializeField]
-		protected int type;
-		[SerializeField]
-		protected GameObject target;
-		[SerializeField]
-		protected string text = string.Empty;
-		[SerializeField]
-		protected string method = string.Empty;
-		[SerializeField]
-		protected AlertDialog.Paramater jpDialog;
-		[SerializeField]
-		protected AlertDialog.Paramater usDialog;
-		[SerializeField]
-		protected bool @default;
 
 		public static bool IsExistApplication
 		{
 			get { return UserData.IsExistApplicationFromPackageName(PackageName); }
 		}
 
-		protected void OnValidate()
-		{
-			@default = false;
-			Set();
-		}
-
-		protected virtual void Set()
+		protected override void Set()
 		{
 			if (Application.isPlaying == true)
 			{
@@ -49,24 +29,12 @@ namespace Cross.Android
 			usDialog = new AlertDialog.Paramater(R.drawable.ic_dialog_alert, "LINE is not installed.", string.Empty, new AlertDialog.Paramater.Button("OK"));
 		}
 
-		protected void Awake()
-		{
-			if (Application.isPlaying == true)
-			{
-				return;
-			}
-			if (target == null)
-			{
-				target = this.gameObject;
-			}
-		}
-
 		protected void OnEnable()
 		{
 			Set();
 		}
 
-		protected virtual void OnClick()
+		protected override void OnClick()
 		{
 			if (Application.isPlaying == false)
 			{
