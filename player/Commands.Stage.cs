@@ -17,11 +17,7 @@ namespace Player {
 				positions.Add(position);
 			}
 			if (positions.Count == 0) return;
-			Tracing.Touch(TouchPhase.Began, positions[0]);
-			for (int i = 1; i < positions.Count; i++)
-				for (int k = 1; k <= Tracing.Steps; k++)
-					Tracing.Touch(TouchPhase.Moved, Vector3.Lerp(positions[i - 1], positions[i], (float)k / Tracing.Steps));
-			Tracing.Touch(TouchPhase.Ended, positions[positions.Count - 1]);
+			Tracing.Stroke(positions);
 			Game.Frames();
 		}
 
@@ -30,9 +26,7 @@ namespace Player {
 			float direction = args.Length > 0 && args[0] == "right" ? 1 : -1;
 			var from = new Vector2(Screen.width / 2f - direction * 150, Screen.height / 2f);
 			var to = new Vector2(Screen.width / 2f + direction * 150, Screen.height / 2f);
-			Tracing.Touch(TouchPhase.Began, from);
-			for (int k = 1; k <= Tracing.Steps; k++) Tracing.Touch(TouchPhase.Moved, Vector3.Lerp(from, to, (float)k / Tracing.Steps));
-			Tracing.Touch(TouchPhase.Ended, to);
+			Tracing.Stroke(new List<Vector2> { from, to });
 			Game.Frames();
 		}
 	}
@@ -49,6 +43,15 @@ namespace Player {
 			if (map == null) return false;
 			position = ((Camera)Build.Get(map, "camera")).WorldToScreenPoint(go.transform.position);
 			return true;
+		}
+
+		/// <summary>Down on the first position, through the others in Steps frames each, up on the last.</summary>
+		public static void Stroke(List<Vector2> positions) {
+			Touch(TouchPhase.Began, positions[0]);
+			for (int i = 1; i < positions.Count; i++)
+				for (int k = 1; k <= Steps; k++)
+					Touch(TouchPhase.Moved, Vector3.Lerp(positions[i - 1], positions[i], (float)k / Steps));
+			Touch(TouchPhase.Ended, positions[positions.Count - 1]);
 		}
 
 		public static void Touch(TouchPhase phase, Vector2 position) {
