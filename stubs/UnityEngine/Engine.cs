@@ -45,7 +45,7 @@ namespace UnityEngine {
 			QuitRequested = false;
 			LevelLoader = null;
 			Time.Reset();
-			Input.Reset();
+			Input.EndFrame();
 			Random.random = new System.Random(0);
 			PlayerPrefs.Load();
 		}
@@ -186,8 +186,6 @@ namespace UnityEngine {
 				if (!mb.coroutines.Contains(co)) continue;
 				bool wantsEnd = co.waiting is WaitForEndOfFrame;
 				if (wantsEnd != endOfFrame) continue;
-				var wait = co.waiting as WaitForSeconds;
-				if (wait != null && Time.time < wait.until) continue;
 				var inner = co.waiting as Coroutine;
 				if (inner != null && !inner.done) continue;
 				var www = co.waiting as WWW;
@@ -212,8 +210,6 @@ namespace UnityEngine {
 			var current = co.routine.Current;
 			var nested = current as IEnumerator;
 			if (nested != null) current = mb.StartCoroutine(nested);
-			var seconds = current as WaitForSeconds;
-			if (seconds != null) seconds.until = Time.time + seconds.seconds;
 			co.waiting = current;
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for the Unity 4 engine's value types (UnityEngine.Vector2/3/4, Color, Quaternion, Mathf, Random, Ray).
+// Stand-in for the Unity 4 engine's value types (UnityEngine.Vector2/3/4, Color, Mathf, Random, Ray).
 using System;
 
 namespace UnityEngine {
@@ -71,11 +71,6 @@ namespace UnityEngine {
 		public override string ToString() { return "RGBA(" + r.ToString("0.00") + ", " + g.ToString("0.00") + ", " + b.ToString("0.00") + ", " + a.ToString("0.00") + ")"; }
 	}
 
-	public struct Quaternion {
-		public float x, y, z, w;
-		public static Quaternion identity { get { Quaternion q; q.x = q.y = q.z = 0; q.w = 1; return q; } }
-	}
-
 	public struct Ray {
 		public Vector3 origin;
 		public Vector3 direction;
@@ -97,9 +92,6 @@ namespace UnityEngine {
 		public static int Clamp(int v, int min, int max) { return v < min ? min : v > max ? max : v; }
 		public static float Clamp01(float v) { return Clamp(v, 0, 1); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f); }
-		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-		public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
 	}
 
 	/// <summary>Seeded at each Engine.Reset, so runs repeat exactly.</summary>

@@ -14,8 +14,6 @@ namespace UnityEngine {
 
 		public virtual string name { get; set; }
 
-		public int GetInstanceID() { return id; }
-
 		public static bool operator ==(Object a, Object b) {
 			bool an = (object)a == null || a.destroyed;
 			bool bn = (object)b == null || b.destroyed;
@@ -161,9 +159,6 @@ namespace UnityEngine {
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Engine.Print("SendMessage " + methodName + " has no receiver on " + name);
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) {
-			foreach (var g in Hierarchy(false).ToArray()) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-		}
 
 		internal void DestroyNow() {
 			if (destroyed) return;
@@ -187,7 +182,6 @@ namespace UnityEngine {
 		public Collider collider { get { return go.GetComponent<Collider>(); } }
 		public Camera camera { get { return go.GetComponent<Camera>(); } }
 		public override string name { get { return go == null ? null : go.name; } set { go.name = value; } }
-		public string tag { get; set; }
 
 		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
@@ -234,8 +228,6 @@ namespace UnityEngine {
 		internal bool awoken, started;
 		internal readonly List<Coroutine> coroutines = new List<Coroutine>();
 
-		public bool useGUILayout { get; set; }
-
 		/// <summary>Runs the routine at once up to its first yield, then each frame as Unity does.</summary>
 		public Coroutine StartCoroutine(IEnumerator routine) {
 			var co = new Coroutine { routine = routine };
@@ -243,28 +235,14 @@ namespace UnityEngine {
 			Coroutines.Step(this, co);
 			return co;
 		}
-		public void StopAllCoroutines() { coroutines.Clear(); }
-		public void StopCoroutine(Coroutine co) { coroutines.Remove(co); }
-
-		public void Invoke(string methodName, float time) {
-			StartCoroutine(InvokeLater(methodName, time));
-		}
-		IEnumerator InvokeLater(string methodName, float time) {
-			yield return new WaitForSeconds(time);
-			Messages.Call(this, methodName);
-		}
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
-	public class Transform : Component, IEnumerable {
+	public class Transform : Component {
 		internal Transform parentTr;
 		internal readonly List<Transform> children = new List<Transform>();
 		public Vector3 localPosition { get; set; }
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Vector3 localEulerAngles { get; set; }
-		public Quaternion localRotation { get; set; } = Quaternion.identity;
-		public Quaternion rotation { get; set; } = Quaternion.identity;
 
 		public Transform parent {
 			get { return parentTr; }
@@ -321,8 +299,6 @@ namespace UnityEngine {
 			foreach (var c in children) if (c.name == name) return c;
 			return null;
 		}
-
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
 		internal void DetachForDestroy() {
 			if (parentTr != null) parentTr.children.Remove(this); else Engine.roots.Remove(this);

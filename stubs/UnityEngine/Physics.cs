@@ -96,8 +96,6 @@ namespace UnityEngine {
 
 	/// <summary>Orthographic, looking along +z; the screen's centre is the camera's position.</summary>
 	public class Camera : Behaviour {
-		public bool orthographic { get; set; } = true;
-
 		public Ray ScreenPointToRay(Vector3 position) {
 			var p = transform.position;
 			var origin = new Vector3(p.x + position.x - Screen.width / 2f, p.y + position.y - Screen.height / 2f, p.z - 1000);

@@ -16,7 +16,6 @@ namespace UnityEngine {
 		public static float deltaTime { get { return Step; } }
 		public static float time { get { return frameCount * Step; } }
 		public static float realtimeSinceStartup { get { return time; } }
-		public static float timeScale { get; set; } = 1;
 		internal static void Advance() { frameCount++; }
 		internal static void Reset() { frameCount = 0; }
 	}
@@ -26,42 +25,27 @@ namespace UnityEngine {
 	public enum KeyCode { None = 0, Backspace = 8, Return = 13, Escape = 27, Space = 32, Menu = 319, Mouse0 = 323 }
 
 	public struct Touch {
-		public int fingerId { get; internal set; }
 		public TouchPhase phase { get; internal set; }
 		public Vector2 position { get; internal set; }
-		public Vector2 deltaPosition { get; internal set; }
 	}
 
 	public static class Input {
 		static readonly List<Touch> touches = new List<Touch>();
 		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
-		static bool mouseHeld, mouseDown, mouseUp;
-		static Vector2 lastTouch;
 
-		public static Vector3 mousePosition { get; private set; }
+		/// <summary>A phone has no mouse: the game reads its touches.</summary>
+		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return keysUp.Contains(key); }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetMouseButton(int button) { return button == 0 && mouseHeld; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && mouseDown; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && mouseUp; }
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool GetMouseButtonUp(int button) { return false; }
 
 		/// <summary>Player only: one touch for the next frame.</summary>
 		public static void SetTouch(TouchPhase phase, Vector2 position) {
 			touches.Clear();
-			if (phase == TouchPhase.Began) lastTouch = position;
-			touches.Add(new Touch { phase = phase, position = position, deltaPosition = position - lastTouch });
-			lastTouch = position;
-		}
-
-		/// <summary>Player only: the mouse button held or released at a position for the next frame.</summary>
-		public static void SetMouse(bool down, Vector3 position) {
-			mouseDown = down && !mouseHeld;
-			mouseUp = !down && mouseHeld;
-			mouseHeld = down;
-			mousePosition = position;
+			touches.Add(new Touch { phase = phase, position = position });
 		}
 
 		/// <summary>Player only: the key goes up in the next frame.</summary>
@@ -70,10 +54,7 @@ namespace UnityEngine {
 		internal static void EndFrame() {
 			touches.Clear();
 			keysUp.Clear();
-			mouseDown = mouseUp = false;
 		}
-
-		internal static void Reset() { EndFrame(); mouseHeld = false; mousePosition = Vector3.zero; }
 	}
 
 	public static class Screen {
@@ -84,7 +65,6 @@ namespace UnityEngine {
 	public static class PlayerPrefs {
 		class Data {
 			public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-			public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
 			public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
 		}
 
@@ -102,16 +82,11 @@ namespace UnityEngine {
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
 		public static int GetInt(string key, int defaultValue) { int v; return data.ints.TryGetValue(key, out v) ? v : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0) { float v; return data.floats.TryGetValue(key, out v) ? v : defaultValue; }
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { string v; return data.strings.TryGetValue(key, out v) ? v : defaultValue; }
 		public static void SetInt(string key, int value) { Remove(key); data.ints[key] = value; }
-		public static void SetFloat(string key, float value) { Remove(key); data.floats[key] = value; }
 		public static void SetString(string key, string value) { Remove(key); data.strings[key] = value; }
-		public static bool HasKey(string key) { return data.ints.ContainsKey(key) || data.floats.ContainsKey(key) || data.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { Remove(key); }
-		public static void DeleteAll() { data = new Data(); }
-		static void Remove(string key) { data.ints.Remove(key); data.floats.Remove(key); data.strings.Remove(key); }
+		static void Remove(string key) { data.ints.Remove(key); data.strings.Remove(key); }
 
 		public static void Save() {
 			if (string.IsNullOrEmpty(path)) return;
@@ -119,12 +94,8 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
-
 	public static class Application {
 		public static bool isPlaying { get { return true; } }
-		public static bool isEditor { get { return false; } }
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
 		public static void OpenURL(string url) { Engine.Print("[url] " + url); }
 		public static void Quit() { Engine.QuitRequested = true; Engine.Print("[app] quit"); }
 		public static void LoadLevelAdditive(string name) {
@@ -135,13 +106,10 @@ namespace UnityEngine {
 
 	public static class Debug {
 		public static void Log(object message) { Engine.Print("[log] " + message); }
-		public static void LogWarning(object message) { Log(message); }
-		public static void LogError(object message) { Log(message); }
 	}
 
 	public class TextAsset : Object {
 		public string text { get; internal set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text); } }
 	}
 
 	/// <summary>Reads the game's Resources folder from the assemblies' embedded resources named "Resources/...".</summary>
@@ -178,7 +146,6 @@ namespace UnityEngine {
 		public bool isDone { get { return answered && Time.frameCount > sentFrame; } }
 		public string error { get; private set; }
 		public string text { get; private set; }
-		public byte[] bytes { get { return Encoding.UTF8.GetBytes(text ?? ""); } }
 
 		public WWW(string url) : this(url, (WWWForm)null) { }
 
@@ -204,10 +171,6 @@ namespace UnityEngine {
 
 	public class YieldInstruction { }
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction {
-		internal float seconds, until;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
 
 	public class AudioClip : Object {
 		public float length { get; set; } = 0.5f;
@@ -221,7 +184,6 @@ namespace UnityEngine {
 		public bool loop { get; set; }
 		public float volume { get; set; } = 1;
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; }
 
 		public bool isPlaying {
 			get {
