@@ -59,12 +59,13 @@ public class DefaultStageGroup : MonoBehaviour
       }
       if (i <= max)
       {
-        buttonList[i].Set(stage);
-        stage++;
+        // Shown before Set, so a button without a label can hide itself.
         if (!buttonList[i].gameObject.activeSelf)
         {
           buttonList[i].gameObject.SetActive(true);
         }
+        buttonList[i].Set(stage);
+        stage++;
       }
       else
       {
@@ -176,11 +177,13 @@ public class DefaultStageGroup : MonoBehaviour
       return;
     }
     resetDragObject = false;
+    dragObjectList = new List<UIDragObject>();
     ResetDragObjectRecursion(transform);
   }
 
   /// <summary>
-  /// Children are visited before the node, and every handler found is appended to dragObjectList.
+  /// Children are visited before the node, and every handler found is appended to dragObjectList,
+  /// which ResetDragObject empties first.
   /// </summary>
   private void ResetDragObjectRecursion(Transform t)
   {

@@ -167,9 +167,9 @@ public class PivotMove : MonoBehaviour
 			flickSpeed = Input.mousePosition - oldTouchPosition;
 			oldTouchPosition = Input.mousePosition;
 			if (Mathf.Abs (limitFlickSpeed.x) <= Mathf.Abs (flickSpeed.x)) {
-				// Index 1 is the second nearest link, the neighbour the mouse flick is heading
-				// toward.
-				near = SearchNearGameObject(pivot, 1, link);
+				// As with touches, a flick to the left heads for the next link and one to the right
+				// for the previous one, wrapping at both ends of the array.
+				near = link[(CurrentIndex + (flickSpeed.x < 0 ? 1 : link.Length - 1)) % link.Length];
 			}
 			else{
 				near = null;
@@ -301,12 +301,13 @@ public class PivotMove : MonoBehaviour
         {
             for (int j = 0, count = copy.Length - 1; j < count; j++)
             {
-                if (copy[j] == null) {
+                if (copy[j] == null && copy[j + 1] == null) {
                     continue;
                 }
                 
-                var a = Vector3.Distance(pivot.transform.localPosition, copy[j].transform.localPosition);
-                var b = Vector3.Distance(pivot.transform.localPosition, copy[j + 1].transform.localPosition);
+                // An empty slot counts as farthest, so it sinks to the end.
+                var a = copy[j] == null ? float.MaxValue : Vector3.Distance(pivot.transform.localPosition, copy[j].transform.localPosition);
+                var b = copy[j + 1] == null ? float.MaxValue : Vector3.Distance(pivot.transform.localPosition, copy[j + 1].transform.localPosition);
                 if (a > b)
                 {
                     var swap = copy[j];
@@ -570,9 +571,9 @@ public class PivotMove : MonoBehaviour
 		if (rotation != null && link != null && link.Length > 0) {
 			int currentIndex = CurrentIndex;
 
-			// The forward neighbour gets page 0 at or past the last page, while the backward
-			// neighbour wraps to page.
-			rotation(currentIndex + 1 >= link.Length ? 0 : currentIndex + 1, currentPage + 1 >= page ? 0 : currentPage + 1);
+			// The forward neighbour wraps to page 1 past the last page, and the backward
+			// neighbour to page.
+			rotation(currentIndex + 1 >= link.Length ? 0 : currentIndex + 1, currentPage + 1 > page ? 1 : currentPage + 1);
 			rotation(currentIndex - 1 < 0 ? link.Length - 1 : currentIndex - 1, currentPage - 1 < 1 ? page : currentPage - 1);
 		}
 

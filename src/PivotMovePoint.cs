@@ -53,6 +53,14 @@ public class PivotMovePoint : MonoBehaviour {
 			Init();
 		}
 	}
+
+	void OnDestroy ()
+	{
+		// A destroyed marker leaves the shared delegate, so it keeps no handler of a marker gone.
+		if (Application.isPlaying) {
+			selection -= Selection;
+		}
+	}
 	
 	void Update () 
 	{

@@ -35,6 +35,9 @@ public class UserStageFront : MonoBehaviour
 		{
 			for(int i = itemList.Count - 1; i >= 0; --i)
 			{
+				if(itemList[i] != null)
+					Destroy(itemList[i].gameObject);
+				
 				itemList.RemoveAt(i);
 			}
 		}
@@ -155,7 +158,7 @@ public class UserStageFront : MonoBehaviour
 		// moves with the panel to keep the visible area.
 		Destroy(itemPanel.GetComponent<SpringPanel>());
 		
-		itemPanel.clipOffset = new Vector2(-itemPanel.transform.localPosition.x, itemPanel.clipOffset.y);
+		itemPanel.clipOffset = new Vector2(width, itemPanel.clipOffset.y);
 		itemPanel.transform.SetLocalPositionX(-width);
 	}
 	

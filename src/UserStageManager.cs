@@ -310,9 +310,9 @@ public class UserStageManager : SceneBase
     if (-adjustRange <= len && len <= adjustRange)
     {
       // Leaving the mode first stops both this method and header.Move from the next frame on. The
-      // offset measured before this frame's step is then added as well.
+      // rest of the offset measured before this frame's step is then added as well.
       ChangeMode(Mode.None);
-      horizontal.transform.AddPositionX(len);
+      horizontal.transform.AddPositionX(len - speed);
       // Recomputed after the snap, so the current panel is whichever is now closest, which may not
       // be near.
       CurrentCategory = Near;
@@ -419,6 +419,9 @@ public class UserStageManager : SceneBase
       CurrentCategory = targetCategory;
       if (targetCategory != null)
       {
+        // The clones come from the hidden template, so the current one is shown as after the first
+        // load.
+        if (!targetCategory.gameObject.activeSelf) targetCategory.gameObject.SetActive(true);
         targetCategory.Play(
         (int start, int count, Receiver.UserStageCategory.Data data, System.Action<JsonOperation> service) =>
         {

@@ -50,6 +50,33 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void TheTabStripsClipFollowsItAsItSlides() {
+			using (new Harness()) {
+				Game.Start();
+				Game.Click("UserStageButton");
+				Game.Find("Item 4").SendMessage("OnClick");
+				Game.Frames(3);
+				var panel = Game.Find("TabPanel").GetComponent<UIPanel>();
+				Assert.Equal(-panel.transform.localPosition.x, panel.clipOffset.x);
+			}
+		}
+
+		/// <summary>The categories set again and the lists swapped for fresh ones, as a settled filter does.</summary>
+		[Fact]
+		public void RefreshingTheCategoriesKeepsOneSetOfTabsAndTheCurrentListShown() {
+			using (new Harness()) {
+				Game.Start();
+				Game.Click("UserStageButton");
+				var front = Game.Find("Front").GetComponent<UserStageFront>();
+				front.Set(null, (List<Receiver.UserStageCategory.Data>)Build.Get(front, "categoryList"));
+				Game.Find("UserStage").GetComponent<UserStageManager>().ResetCategoryAll();
+				Game.Frames();
+				Assert.Null(Game.Find("Item 0#2"));
+				Assert.Equal("No stages", Text("EmptyLabel"));
+			}
+		}
+
+		[Fact]
 		public void AnEmptyCategoryShowsItsEmptyLabel() {
 			using (new Harness()) {
 				Game.Start();
