@@ -6,14 +6,18 @@ public class Receiver {
 
 	[System.Serializable]
 	public class Common {
-		public string	device_id;								//	端末ID
-		public bool		eof;
-
-		public Common() {
-			if (!string.IsNullOrEmpty (device_id) && string.IsNullOrEmpty (Utility.DeviceId)) {
-				Utility.DeviceId = device_id;
+		public string	device_id {								//	端末ID
+			get { return deviceId; }
+			set {
+				deviceId = value;
+				if (!string.IsNullOrEmpty (device_id) && string.IsNullOrEmpty (Utility.DeviceId)) {
+					Utility.DeviceId = device_id;
+				}
 			}
 		}
+		public bool		eof;
+
+		private string	deviceId;
 	}
 
 	[System.Serializable]

@@ -189,7 +189,7 @@ public class Service
 			url:		SERVER + PAGE_USER_STAGE_LIST,
 			success:	success,
 			failure:	failure,
-			@finally:	null,
+			@finally:	@finally,
 			param:		new string[] {
 				"device_id",		Utility.DeviceId,
 				"category_id",		2.ToString(),

@@ -227,7 +227,7 @@ public class StageManager : StageBace
 				Loading.On(false, false, null);
 
 				// The user stage is set up only in the callback. On an empty or failed response
-				// the method returns early and Loading.Off is never called.
+				// the loading is taken off and no stage is set up.
 				Service.LoadStageInfomation(StageId,
 					(result) =>
 					{
@@ -235,13 +235,17 @@ public class StageManager : StageBace
 							|| result.stageInfo == null
 							|| string.IsNullOrEmpty(result.stageInfo.problem))
 						{
+							Loading.Off();
 							return;
 						}
 
 						var data = result.stageInfo;
 						var stage = StageData.Deserialize(StageId, true, data.Favorite, data.Clear, data.Try, data.evaluation, data.myEvaluation, data.userName, data.problem);
 						if (stage == null)
+						{
+							Loading.Off();
 							return;
+						}
 
 						Stage = stage;
 						Set(StageBace.Mode.Play, Stage);

@@ -172,6 +172,22 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void AUserStageTheServerDoesNotSendTakesTheLoadingOff() {
+			using (new Harness()) {
+				Game.Start();
+				StageManager.SelectStage(StageManager.StageType.User, 4);
+				SceneManager.ChangeScene(SceneCache.None, null, null, SceneEffect.FadeOut, SceneEffect.FadeIn, Scene.Stage);
+				Game.Frames();
+				// Shown again as a kept scene is, with no scene load to end the loading.
+				var stage = Game.Find("Stage");
+				stage.SetActive(false);
+				stage.SetActive(true);
+				Game.Frames();
+				Assert.Null(Game.Find("LoadingIcon"));
+			}
+		}
+
+		[Fact]
 		public void ClearingAUserStageKeepsTheBuiltInProgress() {
 			using (var h = new Harness()) {
 				h.State.Stages.Add(new ServerState.Stage { StageId = 4, OwnerDevice = "other", Problem = "3_3_1_1_2_1", Width = 3, Height = 3 });

@@ -131,6 +131,17 @@ namespace Tests {
 			}
 		}
 
+		[Fact]
+		public void ACreatorNameSearchRunsTheCallersFinally() {
+			using (new Harness()) {
+				Game.Start();
+				bool done = false;
+				Service.LoadStageListFromUserName(2, 0, 20, "alice", null, null, j => done = true);
+				Game.Frames();
+				Assert.True(done);
+			}
+		}
+
 		static UISprite Sprite(string name) {
 			return Game.Find(name).GetComponent<UISprite>();
 		}
