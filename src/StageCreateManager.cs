@@ -161,10 +161,17 @@ public class StageCreateManager : StageBace
         }
         else
         {
+            // Set on the first confirm, so a second press before the answer sends nothing.
+            bool sent = false;
+            
             if (register != null) register.Check(true, cst =>
             {
                 if (cst == StageCreateRegister.Type.CheckYes)
                 {
+                    if (sent) return;
+                    
+                    sent = true;
+                    
                     var source = StageData.Serialize(stage);
                     
                     Service.RegisterUserStage(source, result =>

@@ -162,13 +162,18 @@ public class StagePointMap : MonoBehaviour
 		// 配置可能な行列を取得
 		int pointLength = pointMap.GetLength(0);
 		int pointFlatLength = pointMap.GetLength(1);
-		// An empty grid fails after pointMap has already been replaced.
+		// An empty grid fails after pointMap has already been replaced, taking the old lines with the
+		// old points.
 		if (stageFlatSize.x == 0 || stageFlatSize.y == 0)
+		{
+			RemoveAllLine();
+			lineList = null;
 			return false;
+		}
 
 		// ポイント間
-		float pointInterval_x = ((float)area.transform.localScale.x / (stageFlatSize.x - 1));
-		float pointInterval_y = ((float)area.transform.localScale.y / (stageFlatSize.y - 1));
+		float pointInterval_x = ((float)area.transform.localScale.x / Mathf.Max(1, stageFlatSize.x - 1));
+		float pointInterval_y = ((float)area.transform.localScale.y / Mathf.Max(1, stageFlatSize.y - 1));
 
 		// スタートポイント
 		var startPoint = new Vector3(
@@ -214,8 +219,8 @@ public class StagePointMap : MonoBehaviour
 
 			// コピー作成
 			var temp = Cross.GameObjectCustom.Clone(point.gameObject).GetComponent<StagePoint>();
-			// Each point index is x times the column count plus y.
-			temp.Set((vertex.x * stageFlatSize.x) + vertex.y, vertex.x, vertex.y);
+			// Each point index is y times the column count plus x.
+			temp.Set((vertex.y * stageFlatSize.x) + vertex.x, vertex.x, vertex.y);
 
 			// 座標設定
 			Cross.TransformCustom.SetLocalPosition(temp.transform,
@@ -271,6 +276,8 @@ public class StagePointMap : MonoBehaviour
 				|| vertex2.x < 0 || pointFlatLength <= vertex2.x
 				|| vertex2.y < 0 || pointLength <= vertex2.y)
 			{
+				// The clone is not listed, so it is destroyed here.
+				Cross.GameObjectCustom.Destroy(clone.gameObject);
 				continue;
 			}
 

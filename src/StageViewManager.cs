@@ -33,8 +33,14 @@ public class StageViewManager : StageBace
     
     void OnClickEventAsync(bool status, Action on, Action off)
     {
-        // Stages with no server index (0 or less) cannot be switched public or private.
-        if (Stage == null || Stage.Index <= 0) return;
+        // Stages with no server index (0 or less) cannot be switched public or private; the switch
+        // goes back to the state it showed before the click, as it does when the update fails.
+        if (Stage == null || Stage.Index <= 0)
+        {
+            if (status) switchButton.SetOff();
+            else switchButton.SetOn();
+            return;
+        }
         
         Loading.On(false, false);
         
@@ -42,7 +48,12 @@ public class StageViewManager : StageBace
         {
             Loading.Off();
             
-            if (result == null) return;
+            if (result == null)
+            {
+                if (status) switchButton.SetOff();
+                else switchButton.SetOn();
+                return;
+            }
             
             // The switch follows the state the server reports, not the one requested.
             if (result.PublicStatus) on();

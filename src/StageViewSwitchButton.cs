@@ -44,7 +44,7 @@ public class StageViewSwitchButton : SwitchButton
     
     void Tween()
     {
-        // Status has already been changed by the base class, so the tween matching the new state
+        // Status has already been set by OnAsync or OffAsync, so the tween matching the new state
         // runs.
         if (Status) PlayForward(onTweener);
         else PlayForward(offTweener);
