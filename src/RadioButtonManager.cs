@@ -40,8 +40,8 @@ public class RadioButtonManager : MonoBehaviour
         }
         set
         {
-            // Values past the list are ignored without clearing the current selection.
-            if (radioButtonList == null || radioButtonList.Count <= value)
+            // Values outside the list are ignored without clearing the current selection.
+            if (radioButtonList == null || radioButtonList.Count <= value || value < 0)
             {
                 return;
             }
@@ -59,8 +59,8 @@ public class RadioButtonManager : MonoBehaviour
             }
             
             
-            // The check uses the previous index, not the new value.
-            if (radioButtonList == null || radioButtonList.Count <= index)
+            // Checked again, as removing destroyed buttons may have shortened the list.
+            if (radioButtonList == null || radioButtonList.Count <= value)
             {
                 return;
             }

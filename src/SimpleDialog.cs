@@ -75,7 +75,8 @@ public class SimpleDialog : MonoBehaviour
             frontFilter.gameObject.SetActive(true);
         }
 
-        // Reset here so CloseFinished counts only callbacks from this close.
+        // Reset here so CloseFinished counts only callbacks from this close; an empty slot never
+        // calls back, so it is counted at once.
         count = 0;
 
         if (tweener != null && tweener.Count > 0)
@@ -84,6 +85,7 @@ public class SimpleDialog : MonoBehaviour
             {
                 if (tweener[i] == null)
                 {
+                    count++;
                     continue;
                 }
                 tweener[i].SetOnFinished(CloseFinished);
@@ -92,15 +94,20 @@ public class SimpleDialog : MonoBehaviour
         }
 
         Active = false;
+
+        // With no tween to wait for, the close is finished at once.
+        if (tweener != null && count >= tweener.Count)
+        {
+            CloseFinished();
+        }
     }
 
     protected virtual void CloseFinished()
     {
         count++;
 
-        // The count includes null entries, which never call back, so a list holding a null never
-        // reaches this and the dialog stays active.
-        if (count == tweener.Count && gameObject.activeSelf)
+        // Empty slots were counted by Close, so the last tween to finish reaches the list size.
+        if (count >= tweener.Count && gameObject.activeSelf)
         {
             gameObject.SetActive(false);
         }

@@ -75,7 +75,8 @@ public class SimpleDialog2 : MonoBehaviour
             frontFilter.gameObject.SetActive(true);
         }
 
-        // Reset so only finishes of this close are counted against close.Count.
+        // Reset so only finishes of this close are counted against close.Count; an empty slot
+        // never reports finishing, so it is counted at once.
         count = 0;
 
         if (close != null && close.Count > 0)
@@ -84,6 +85,7 @@ public class SimpleDialog2 : MonoBehaviour
             {
                 if (close[i] == null)
                 {
+                    count++;
                     continue;
                 }
                 // Close tweens always play forward from the start, unlike SimpleDialog which
@@ -95,15 +97,20 @@ public class SimpleDialog2 : MonoBehaviour
         }
 
         Active = false;
+
+        // With no close tween to wait for, the close is finished at once.
+        if (close != null && count >= close.Count)
+        {
+            CloseFinished();
+        }
     }
 
     protected virtual void CloseFinished()
     {
         count++;
 
-        // Null entries in close never report finishing, so they keep count below close.Count and
-        // the object stays active.
-        if (count == close.Count && gameObject.activeSelf)
+        // Empty slots were counted by Close, so the last tween to finish reaches close.Count.
+        if (count >= close.Count && gameObject.activeSelf)
         {
             gameObject.SetActive(false);
         }

@@ -132,10 +132,11 @@ public class SoundManager : Singleton<SoundManager>
     {
         switch (type)
         {
-        // Only one BGM plays at a time: asking for the current one returns it without restarting,
-        // and any other one stops the old track first.
+        // Only one BGM plays at a time: asking for the current one while it plays returns it
+        // without restarting, and any other one (or a stopped or paused current one) stops the old
+        // track first.
         case SoundType.BGM:
-            if (Instance.bgm == @as)
+            if (Instance.bgm == @as && @as.isPlaying)
             {
                 return Instance.bgm;
             }
@@ -322,6 +323,9 @@ public class SoundPlayer : MonoBehaviour
 
         if (gameObject.activeSelf)
         {
+            // Paused here, as deactivating alone leaves it playing unless disable has OnDisable
+            // stop it.
+            SoundManager.Pause(audioSource);
             gameObject.SetActive(false);
         }
         else

@@ -32,8 +32,11 @@ public class Utility : Singleton<Utility> {
             yield return null;
             
             if(lateUpdate != null) {
-                lateUpdate();
+                // Taken out before running, so an action registered while it runs waits for the
+                // next pass instead of being cleared.
+                Action action = lateUpdate;
                 lateUpdate = null;
+                action();
             }
         }
     }
@@ -46,8 +49,9 @@ public class Utility : Singleton<Utility> {
             yield return new WaitForEndOfFrame();
 
             if (waitForEndOfFrame != null) {
-                waitForEndOfFrame();
+                Action action = waitForEndOfFrame;
                 waitForEndOfFrame = null;
+                action();
             }
         }
     }

@@ -1,4 +1,8 @@
+using System;
 using System.Linq;
+using Cross.Android.Ad;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.Hosting;
 using Player;
 using UnityEngine;
 using Xunit;
@@ -75,6 +79,37 @@ namespace Tests {
 					Game.Back();
 					Assert.Equal("Quit the game?", Dialog.Open.Message);
 				}
+			}
+		}
+
+		[Fact]
+		public void AnAnswerThatIsNoTableKeepsTheSavedOne() {
+			using (var up = new Harness()) {
+				Game.Start();
+				using (new Harness(serverUp: false, prefs: up.Prefs))
+				using (var portal = WebApplication.Create()) {
+					portal.Urls.Add("http://127.0.0.1:0");
+					portal.MapPost("/{**path}", () => "<html>Sign in to this network</html>");
+					portal.Start();
+					Environment.SetEnvironmentVariable("GAME_SERVER", portal.Urls.First());
+					Game.Start();
+					Assert.Contains("[phone] MediationManager show", Engine.Printed);
+				}
+			}
+		}
+
+		[Fact]
+		public void AnInterstitialCreatedWithCallbacksIsShownAsLoaded() {
+			using (new Harness()) {
+				Game.Start();
+				new GameObject("Interstitials").AddComponent<InterstitialManager>();
+				var adMob = new GameObject("AdMobInterstitialManager").AddComponent<AdMobInterstitialManager>();
+				bool loaded = false;
+				InterstitialManager.Create(InterstitialManager.Ad.AdMob, () => loaded = true, null);
+				InterstitialManager.Show(InterstitialManager.Ad.AdMob);
+				adMob.SendMessage("OnAdLoaded");
+				Assert.True(loaded);
+				Assert.Single(Engine.Printed, l => l.StartsWith("[phone] AdMobInterstitial create"));
 			}
 		}
 

@@ -117,6 +117,19 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void TheUserStageAchievementsAreNamedApartFromTheLocalOnes() {
+			using (new Harness()) {
+				Game.Start();
+				Dialog.Answer(Dialog.Positive);
+				Game.Frames();
+				GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.UserStageClear50);
+				GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.UserStageClear100);
+				Assert.Contains("[playgames] achievement ACHIEVEMENT_ID_USER_STAGE_CLEAR_50 unlocked", Engine.Printed);
+				Assert.Contains("[playgames] achievement ACHIEVEMENT_ID_USER_STAGE_CLEAR_100 unlocked", Engine.Printed);
+			}
+		}
+
+		[Fact]
 		public void PublishingAStageWhileSignedInUnlocksStageCreate() {
 			using (var h = new Harness()) {
 				h.State.UserOf("device-0001").UserName = "Ann";

@@ -154,6 +154,20 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void ADialogWithNoCloseTweenClosesAtOnce() {
+			using (var h = new Harness()) {
+				OpenEditor(h);
+				Game.Click("GridDecideButton");
+				Trace("0-0", "0-2", "1-1", "2-1");
+				Game.Click("SaveButton");
+				var saved = Game.Find("SavedDialog").GetComponent<SimpleDialog2>();
+				((List<UITweener>)Build.Get(saved, "close")).Clear();
+				Game.Click("SavedOkButton");
+				Assert.Null(Game.Find("SavedDialog"));
+			}
+		}
+
+		[Fact]
 		public void FewerThanThreeLinesShowsNotEnoughAndSendsNothing() {
 			using (var h = new Harness()) {
 				OpenEditor(h);

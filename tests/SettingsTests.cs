@@ -111,6 +111,35 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void AfterAButtonIsDestroyedTheLastOneCanStillBeChosen() {
+			using (new Harness()) {
+				Game.Start();
+				Game.Click("SettingButton");
+				Game.Click("Red");
+				var color = Game.Find("Color").GetComponent<RadioButtonManager>();
+				Object.Destroy(Game.Find("Blue"));
+				Game.Frames(1);
+				color.Index = 1;
+				Assert.True(Checked("Red"));
+				color.Index = -1;
+				Assert.True(Checked("Red"));
+			}
+		}
+
+		[Fact]
+		public void APausedBgmPlayerPausesAndPlaysAgain() {
+			using (new Harness()) {
+				Game.Start();
+				var player = Game.Find("Bgm").GetComponent<SoundPlayer>();
+				var bgm = SoundManager.AudioSourceList.First(s => s.name == "bgm");
+				player.Pause();
+				Assert.False(bgm.isPlaying);
+				player.Play();
+				Assert.True(bgm.isPlaying);
+			}
+		}
+
+		[Fact]
 		public void OnlyOneBgmPlaysAndEffectsPlayOnce() {
 			using (new Harness()) {
 				Game.Start();

@@ -53,6 +53,18 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void ThePauseDialogClosesWithAnEmptyTweenSlot() {
+			using (new Harness()) {
+				Open(1);
+				Game.Click("PauseButton");
+				var pause = Game.Find("PauseDialog").GetComponent<SimpleDialog>();
+				((System.Collections.Generic.List<UITweener>)Build.Get(pause, "tweener")).Add(null);
+				Game.Click("ResumeButton");
+				Assert.Null(Game.Find("PauseDialog"));
+			}
+		}
+
+		[Fact]
 		public void PlayTracesUndoesResetsPausesAndSendsTheTryOnLeaving() {
 			using (var h = new Harness()) {
 				Open(1);

@@ -14,6 +14,19 @@ namespace Tests {
 		}
 
 		[Fact]
+		public void AnActionRegisteredByALateOrEndOfFrameActionRunsOnTheNextPass() {
+			using (new Harness()) {
+				Game.Start();
+				int late = 0, end = 0;
+				Utility.WaitForLateUpdateRegister(() => Utility.WaitForLateUpdateRegister(() => late++));
+				Utility.WaitForEndOfFrameRegister(() => Utility.WaitForEndOfFrameRegister(() => end++));
+				Game.Frames(3);
+				Assert.Equal(1, late);
+				Assert.Equal(1, end);
+			}
+		}
+
+		[Fact]
 		public void ChangeToAnotherSceneAndBackRunsBothEffects() {
 			using (new Harness()) {
 				Game.Start();

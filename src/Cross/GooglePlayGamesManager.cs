@@ -68,8 +68,7 @@ namespace Cross
 		}
 
 		/// <summary>
-		/// The achievement is named by the EnumLabel of id; members that share a value get the
-		/// label of the first declared.
+		/// The achievement is named by the EnumLabel of id.
 		/// </summary>
 		public static void UnlockAchievement(GooglePlayGamesAchievementId id)
 		{

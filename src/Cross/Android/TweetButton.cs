@@ -25,7 +25,12 @@ namespace Cross.Android
 		
 		protected void OnValidate()
 		{
-			// Clears the flag each time the inspector changes, so it never stays set.
+			if (@default == false)
+			{
+				return;
+			}
+			// Works as a one-shot inspector button: ticking it fills in the default dialogs and
+			// clears itself.
 			@default = false;
 			Set();
 		}

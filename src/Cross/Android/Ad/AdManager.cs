@@ -344,8 +344,11 @@ namespace Cross.Android.Ad
 					IsConnect = (adTable != null);
 
 					// 旧テーブル保持
-					try { OldAdTable = adTable; }
-					catch { }
+					// Only a parsed table replaces the saved copy, which stays as the fallback otherwise.
+					if (IsConnect) {
+						try { OldAdTable = adTable; }
+						catch { }
+					}
 
 					if (result != null) { result(adTable); }
 				}

@@ -44,6 +44,11 @@ namespace Cross.Android.Ad
 
         public static void Create(Ad ad, System.Action adLoadedEvent, System.Action adFailedToLoadEvent)
         {
+            if (Instance != null)
+            {
+                Instance.create = true;
+            }
+
             switch (ad)
             {
                 // With no network, both callbacks fire at once, loaded first then failed, so a
@@ -97,12 +102,13 @@ namespace Cross.Android.Ad
                 return;
             }
 
-            // The create field is never set in the code shown, so this preloads the ad on every
-            // call before showing it.
+            // Loads the ad only when no Create call has loaded one since the last show; the shown
+            // ad is spent, so the next show loads again.
             if (!Instance.create)
             {
                 Create(ad);
             }
+            Instance.create = false;
 
             // Ad.None has no case here, so showing it does nothing and no callback fires.
             switch (ad)
