@@ -50,9 +50,8 @@ public class RadioText : MonoBehaviour {
 
 	public string Text{
 		get{
-			// This only checks for null. An empty array or an index out of range here would throw,
-			// because Value is what corrects the index.
-			if(element == null){
+			// An index out of range here would throw, because Value is what corrects the index.
+			if(element == null || element.Length <= 0){
 				return string.Empty;
 			}
 

@@ -17,10 +17,10 @@ public class SocialManager : MonoBehaviour
             return;
         }
 
-        for (int i = 0, js = replace.Length; i < js; i++)
+        for (int i = replace.Length - 1; i >= 0; i--)
         {
-            // Markers are replaced in ascending order, so with ten or more arguments "#1" also
-            // matches the start of "#10" before index 10 is reached.
+            // Markers are replaced in descending order, so "#10" is replaced before "#1" could
+            // match its start.
             string word = "#" + i;
             // The texts are overwritten, so a marker that has been replaced cannot be filled again
             // by a later call.

@@ -216,9 +216,11 @@ namespace Cross
 						} catch {
 						}
 						
-						try {
-							OldAdTable = adTable;
-						} catch {
+						if (adTable != null) {
+							try {
+								OldAdTable = adTable;
+							} catch {
+							}
 						}
 						result (adTable);
 					}

@@ -108,14 +108,14 @@ namespace Cross.Android {
 
 			string strParams = string.Empty;
 
-			// Joins the extra params with "_"; a null adds "_" by itself. Example: (1, null, 3)
-			// gives "1_3". A value whose text already holds "_" cannot be told apart after
+			// Joins the extra params with "_"; a null is an empty field. Example: (1, null, 3)
+			// gives "1__3". A value whose text already holds "_" cannot be told apart after
 			// joining.
 			if (@params != null && @params.Length > 0) {
 				for (int i = 0, j = @params.Length; i < j; i++) {
 					if (@params[i] == null) {
-						strParams += "_";
-					} else if (string.IsNullOrEmpty(strParams)) {
+						strParams += i == 0 ? string.Empty : "_";
+					} else if (i == 0) {
 						strParams += @params[i].ToString();
 					} else {
 						strParams += "_" + @params[i].ToString();

@@ -685,9 +685,9 @@ namespace Cross.Android.Ad
 				if (args != null && args.Length > 0) {
 					for (int i = 0, j = args.Length; i < j; i++) {
 						if (args[i] == null) {
-							resultsArgs += AdAndroidJavaObject.Split;
+							resultsArgs += i == 0 ? string.Empty : AdAndroidJavaObject.Split;
 						}
-						else if (string.IsNullOrEmpty(resultsArgs)) {
+						else if (i == 0) {
 							resultsArgs += args[i].ToString();
 						}
 						else {
@@ -728,9 +728,9 @@ namespace Cross.Android.Ad
 				if (args != null && args.Length > 0) {
 					for (int i = 0, j = args.Length; i < j; i++) {
 						if (args[i] == null) {
-							resultsArgs += AdAndroidJavaObject.Split;
+							resultsArgs += i == 0 ? string.Empty : AdAndroidJavaObject.Split;
 						}
-						else if (string.IsNullOrEmpty(resultsArgs)) {
+						else if (i == 0) {
 							resultsArgs += args[i].ToString();
 						}
 						else {
@@ -1043,7 +1043,7 @@ namespace Cross.Android.Ad
 					return;
 				}
 
-				if (string.IsNullOrEmpty(Url) || alertDialog.neutralButton != null && !string.IsNullOrEmpty(alertDialog.neutralButton.text)) {
+				if (string.IsNullOrEmpty(Url) && alertDialog.neutralButton != null && !string.IsNullOrEmpty(alertDialog.neutralButton.text)) {
 					alertDialog.neutralButton.text = string.Empty;
 				}
 

@@ -25,6 +25,9 @@ namespace Cross.Android.Ad
 		[SerializeField]
 		private bool dialogOpenUrl;
 
+		// One handler per component, so StartExecute holds it at most once and it can be removed.
+		private System.Action<AdTable> action;
+
 		private void OnValidate()
 		{
 			if (adController == null) {
@@ -50,7 +53,7 @@ namespace Cross.Android.Ad
 		private void OnEnable()
 		{
 			if (onEnable && adController != null) {
-				System.Action<AdTable> action = ((AdTable adTable) => {
+				action = action ?? ((AdTable adTable) => {
 					if (adController != null) {
 						if (adController.IsLoaded) {
 							adController.Show();
@@ -87,6 +90,7 @@ namespace Cross.Android.Ad
 
 		private void OnDisable()
 		{
+			AdManager.StartExecute -= action;
 			if (onDisable && adController != null) {
 				adController.Close();
 			}

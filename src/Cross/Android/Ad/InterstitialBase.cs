@@ -52,10 +52,10 @@ namespace Cross.Android.Ad
 			if (@params != null && @params.Length > 0) {
 				for (int i = 0, i_max = @params.Length; i < i_max; i++) {
 					if (@params [i] == null) {
-						@params_concat += "_";
+						@params_concat += i == 0 ? string.Empty : "_";
 						continue;
 					}
-					if (string.IsNullOrEmpty (@params_concat) == true) {
+					if (i == 0) {
 						@params_concat += @params [i].ToString ();
 					} else {
 						@params_concat += "_" + @params [i].ToString ();
