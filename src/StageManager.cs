@@ -389,10 +389,10 @@ public class StageManager : StageBace
 									Cross.GooglePlayGamesManager.PostScore(GooglePlayGamesLeaderboardId.UserStageClear, data.stage_extra_total + data.stage_current);
 
 								if (50 <= data.stage_extra_total)
-									Cross.GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.LocalStageClear50);
+									Cross.GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.UserStageClear50);
 
 								if (100 <= data.stage_extra_total)
-									Cross.GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.LocalStageClear100);
+									Cross.GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.UserStageClear100);
 							}
 						});
 					break;

@@ -111,21 +111,10 @@ namespace Tests {
 				Dialog.Answer(Dialog.Positive);
 				Game.Frames();
 				Assert.Contains("[playgames] score 51 posted to LEADERBOARD_ID_USER_STAGE_CLEAR", Engine.Printed);
-				Assert.Contains("[playgames] achievement ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_50 unlocked", Engine.Printed);
-				Assert.DoesNotContain("[playgames] achievement ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR_100 unlocked", Engine.Printed);
-			}
-		}
-
-		[Fact]
-		public void TheUserStageAchievementsAreNamedApartFromTheLocalOnes() {
-			using (new Harness()) {
-				Game.Start();
-				Dialog.Answer(Dialog.Positive);
-				Game.Frames();
-				GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.UserStageClear50);
-				GooglePlayGamesManager.UnlockAchievement(GooglePlayGamesAchievementId.UserStageClear100);
+				// 50 community clears earn the user stage achievement, not the built-in one.
 				Assert.Contains("[playgames] achievement ACHIEVEMENT_ID_USER_STAGE_CLEAR_50 unlocked", Engine.Printed);
-				Assert.Contains("[playgames] achievement ACHIEVEMENT_ID_USER_STAGE_CLEAR_100 unlocked", Engine.Printed);
+				Assert.DoesNotContain("[playgames] achievement ACHIEVEMENT_ID_USER_STAGE_CLEAR_100 unlocked", Engine.Printed);
+				Assert.DoesNotContain(Engine.Printed, l => l.Contains("ACHIEVEMENT_ID_LOCAL_STAGE_CLEAR"));
 			}
 		}
 

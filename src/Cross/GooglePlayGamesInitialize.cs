@@ -65,14 +65,14 @@ namespace Cross
 			//					achievement 50.
 			if (status.stage_extra_total >= 50) {
 				GooglePlayGamesManager.UnlockAchievement(
-					GooglePlayGamesAchievementId.LocalStageClear50
+					GooglePlayGamesAchievementId.UserStageClear50
 				);
 			}
 
 			//					achievement 100.
 			if (status.stage_extra_total >= 100) {
 				GooglePlayGamesManager.UnlockAchievement(
-					GooglePlayGamesAchievementId.LocalStageClear100
+					GooglePlayGamesAchievementId.UserStageClear100
 				);
 			}
 
