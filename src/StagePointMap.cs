@@ -167,7 +167,7 @@ public class StagePointMap : MonoBehaviour
 		if (stageFlatSize.x == 0 || stageFlatSize.y == 0)
 		{
 			RemoveAllLine();
-			lineList = null;
+			lineList = new System.Collections.Generic.List<LineObject>();
 			return false;
 		}
 
