@@ -39,7 +39,7 @@ namespace Player {
 		}
 	}
 
-	/// <summary>Commands that come with later parts (touch, type, answer ...): a static method of this class named as the
+	/// <summary>Commands of the scenes (touch, type, answer ...): a static method of this class named as the
 	/// command, taking the command's words, each part in its own file.</summary>
 	public static partial class Commands {
 		public static bool Run(string command, string[] args) {

@@ -1,6 +1,6 @@
 // The scenes the Unity player would load from the game's scene files, built in code with only the objects and
 // serialized references their scripts look up. One static method per Scene value, named as the value
-// (Application.LoadLevelAdditive(scene.ToString()) asks for it); each issue's scenes are in their own file.
+// (Application.LoadLevelAdditive(scene.ToString()) asks for it); each group of scenes and parts is in its own file.
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -17,7 +17,7 @@ namespace Player {
 			root.SetActive(true);
 		}
 
-		/// <summary>Runs every part that a later issue adds to a scene: static methods named "<scene>_<part>(GameObject root)".</summary>
+		/// <summary>Runs every part that another file adds to a scene: static methods named "<scene>_<part>(GameObject root)".</summary>
 		static void Parts(string scene, GameObject root) {
 			foreach (var m in typeof(Scenes).GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static).OrderBy(m => m.Name))
 				if (m.Name.StartsWith(scene + "_")) m.Invoke(null, new object[] { root });

@@ -1,5 +1,5 @@
 // The Stage scene: StageManager on the board, the title, the Pause, Undo and Reset buttons, the back key (StageBackButton),
-// the filter shown after a clear, the pause dialog and the built-in stage's result dialog. Parts of other issues
+// the filter shown after a clear, the pause dialog and the built-in stage's result dialog. Parts in other files
 // (Stage_<Part>) find the result's panel as "ResultDialog/ResultPanel" and may set StageDefaultStageResult.social and
 // StageManager's adController, userStageResult and favourite sprites.
 using System.Collections.Generic;
