@@ -27,7 +27,7 @@ public class SimpleDialog : MonoBehaviour
 
         if (tweener != null && tweener.Count > 0)
         {
-            for (int i = 0, js = tweener.Count; i < js; i++)
+            for (int i = 0, max = tweener.Count; i < max; i++)
             {
                 if (tweener[i] == null)
                 {
@@ -54,7 +54,7 @@ public class SimpleDialog : MonoBehaviour
 
         if (appearance != null && appearance.Count > 0)
         {
-            for (int i = 0, js = appearance.Count; i < js; i++)
+            for (int i = 0, max = appearance.Count; i < max; i++)
             {
                 if (appearance[i] == null || appearance[i].activeSelf)
                 {
@@ -81,7 +81,7 @@ public class SimpleDialog : MonoBehaviour
 
         if (tweener != null && tweener.Count > 0)
         {
-            for (int i = 0, js = tweener.Count; i < js; i++)
+            for (int i = 0, max = tweener.Count; i < max; i++)
             {
                 if (tweener[i] == null)
                 {
@@ -114,7 +114,7 @@ public class SimpleDialog : MonoBehaviour
 
         if (appearance != null && appearance.Count > 0)
         {
-            for (int i = 0, js = appearance.Count; i < js; i++)
+            for (int i = 0, max = appearance.Count; i < max; i++)
             {
                 if (appearance[i] == null || !appearance[i].activeSelf)
                 {

@@ -26,7 +26,7 @@ public class SimpleDialog2 : MonoBehaviour
 
         if (open != null && open.Count > 0)
         {
-            for (int i = 0, js = open.Count; i < js; i++)
+            for (int i = 0, max = open.Count; i < max; i++)
             {
                 if (open[i] == null)
                 {
@@ -54,7 +54,7 @@ public class SimpleDialog2 : MonoBehaviour
 
         if (appearance != null && appearance.Count > 0)
         {
-            for (int i = 0, js = appearance.Count; i < js; i++)
+            for (int i = 0, max = appearance.Count; i < max; i++)
             {
                 if (appearance[i] == null || appearance[i].activeSelf)
                 {
@@ -81,7 +81,7 @@ public class SimpleDialog2 : MonoBehaviour
 
         if (close != null && close.Count > 0)
         {
-            for (int i = 0, js = close.Count; i < js; i++)
+            for (int i = 0, max = close.Count; i < max; i++)
             {
                 if (close[i] == null)
                 {
@@ -117,7 +117,7 @@ public class SimpleDialog2 : MonoBehaviour
 
         if (appearance != null && appearance.Count > 0)
         {
-            for (int i = 0, js = appearance.Count; i < js; i++)
+            for (int i = 0, max = appearance.Count; i < max; i++)
             {
                 if (appearance[i] == null || !appearance[i].activeSelf)
                 {
