@@ -29,8 +29,7 @@ public class MainManager : SingletonDontDestroy<MainManager>
 					return;
 				}
 
-				int current = StageData.CurrentDafaultStage;
-				if (current < result.stage_current) {
+				if (StageData.CurrentDafaultStage < result.stage_current) {
 					StageData.CurrentDafaultStage = result.stage_current;
 				}
 			}

@@ -70,8 +70,7 @@ public class MarketRateDialog : MonoBehaviour
 		get {
 			// With nothing stored the flag reads as 1, so the prompt stays enabled until a button
 			// turns it off.
-			int rate = PlayerPrefs.GetInt(rateViewFlagKey, 1);
-			return rate == 1;
+			return PlayerPrefs.GetInt(rateViewFlagKey, 1) == 1;
 		}
 
 		set {

@@ -11,9 +11,8 @@ public class RewardFirstThrow : MonoBehaviour
 		if (PlayerPrefs.GetInt(UserInsertInstallInfoKey, 0) > 0) {
 			return;
 		}
-		string id = Utility.DeviceId;
 		// The referrer is always sent as "-1".
-		Cross.JsonOperation jo = Cross.JsonManager.Create ("http://203.0.113.10:8080/SampleReward/rest/user/insert_install_info", Success, "device_id", id, "package_name", Cross.Android.UserData.PackageName, "referrer_string", "-1");
+		Cross.JsonOperation jo = Cross.JsonManager.Create ("http://203.0.113.10:8080/SampleReward/rest/user/insert_install_info", Success, "device_id", Utility.DeviceId, "package_name", Cross.Android.UserData.PackageName, "referrer_string", "-1");
 		jo.Start();
 	}
 
