@@ -63,7 +63,7 @@ public class ProduceStageListManager : MonoBehaviour
 			return ofs;
 		}
 	}
-	Vector3 oldPnaelPosition = new Vector3();
+	Vector3 oldPanelPosition = new Vector3();
 	
 	[SerializeField]
 	int limit = 10;
@@ -118,10 +118,10 @@ public class ProduceStageListManager : MonoBehaviour
 
 		produceStage = result;
 
-		Receiver.ProduceStage.Data[] buffer = this.produceStage.stageList;
+		Receiver.ProduceStage.Data[] stageList = this.produceStage.stageList;
 		// An empty list shows a localized tutorial background; otherwise it is swapped for a plain
 		// sprite.
-		if (buffer == null || buffer.Length <= 0) {
+		if (stageList == null || stageList.Length <= 0) {
 			if (this.tutorialSprite != null) {
 				tutorialSprite.spriteName = "bg_tutorial_" + (Utility.CountryCode == "jp" ? "jp" : "en");
 				tutorialSprite.color = Color.white;
@@ -131,15 +131,15 @@ public class ProduceStageListManager : MonoBehaviour
 			tutorialSprite.spriteName = "white";
 		}
 		int index = 0;
-		int length = buffer == null ? 0 : buffer.Length;
+		int length = stageList == null ? 0 : stageList.Length;
 		
 		// The groups get consecutive pairs, group i showing stages 2i and 2i+1.
 		for (int i = 0, c = this.groupList.Count; i < c; i++) {
 			if (this.groupList[i] == null) {
 				continue ;
 			}
-			Receiver.ProduceStage.Data left  = length > index     ? buffer[index    ] : null;
-			Receiver.ProduceStage.Data right = length > index + 1 ? buffer[index + 1] : null;
+			Receiver.ProduceStage.Data left  = length > index     ? stageList[index    ] : null;
+			Receiver.ProduceStage.Data right = length > index + 1 ? stageList[index + 1] : null;
 			groupList[i].Set(left, right);
 			groupList[i].onClick = OnClick;
 			index += 2;
@@ -167,9 +167,9 @@ public class ProduceStageListManager : MonoBehaviour
 		
 		
 		// Work is done only on frames where the panel moved vertically.
-		Vector3 delta = panel.transform.localPosition - oldPnaelPosition;
+		Vector3 delta = panel.transform.localPosition - oldPanelPosition;
 		
-		oldPnaelPosition = panel.transform.localPosition;
+		oldPanelPosition = panel.transform.localPosition;
 		if (delta.y == 0.0f) {
 			return ;
 		}

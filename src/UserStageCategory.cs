@@ -52,7 +52,7 @@ public class UserStageCategory : MonoBehaviour
     
     [SerializeField]
     Vector2 offset = new Vector2(0, -10);
-    Vector3 oldPnaelPosition = new Vector3();
+    Vector3 oldPanelPosition = new Vector3();
     
     bool init = true;
     
@@ -172,14 +172,14 @@ public class UserStageCategory : MonoBehaviour
         if (userStage == null || userStage.stageList == null || stageList == null || stageList.Count <= 0
             || panel == null || limitTop == null || limitBottom == null) return;
         
-        var diff = panel.transform.localPosition - oldPnaelPosition;
+        var diff = panel.transform.localPosition - oldPanelPosition;
         
-        oldPnaelPosition = panel.transform.localPosition;
+        oldPanelPosition = panel.transform.localPosition;
         
         // Runs only on frames when the panel actually moved vertically.
         if (diff.y == 0) return;
         
-        var argument = new UserStageIndex[stageList.Count];
+        var rows = new UserStageIndex[stageList.Count];
         
         for (int i = 0, m = stageList.Count; i < m; i++)
         {
@@ -188,7 +188,7 @@ public class UserStageCategory : MonoBehaviour
             // If any row is hidden, the list is shorter than the pool and no recycling is needed.
             if (!stageList[i].gameObject.activeSelf) return;
             
-            argument[i] = stageList[i];
+            rows[i] = stageList[i];
         }
         
         GameObject bottom = null;
@@ -244,32 +244,32 @@ public class UserStageCategory : MonoBehaviour
             }
         }
         
-        if (argument != null || argument.Length > 0)
+        if (rows != null || rows.Length > 0)
         {
             for (int l = 0, m = stageList.Count; l < m; l++)
             {
-                // Bubble sort by descending y, so argument[0] is the highest row on screen.
+                // Bubble sort by descending y, so rows[0] is the highest row on screen.
                 for (int ll = 0, mm = m - 1; ll < mm; ll++)
                 {
-                    if (argument[ll] == null || argument[ll + 1] == null || argument[ll].transform.localPosition.y > argument[ll + 1].transform.localPosition.y) continue;
+                    if (rows[ll] == null || rows[ll + 1] == null || rows[ll].transform.localPosition.y > rows[ll + 1].transform.localPosition.y) continue;
                     
-                    var temp = argument[ll];
-                    argument[ll] = argument[ll + 1];
-                    argument[ll + 1] = temp;
+                    var temp = rows[ll];
+                    rows[ll] = rows[ll + 1];
+                    rows[ll + 1] = temp;
                 }
             }
             
             int topStageIndex = topIndex;
-            int strageListLength = userStage.stageList.Length;
+            int stageListLength = userStage.stageList.Length;
             
             // Rewrites rows in screen order from topIndex, stopping at the end of the data.
-            for (int k = 0, m = argument.Length; k < m; k++)
+            for (int k = 0, m = rows.Length; k < m; k++)
             {
-                if (strageListLength <= topStageIndex) break;
+                if (stageListLength <= topStageIndex) break;
                 
-                if (argument[k] == null || !argument[k].gameObject.activeSelf) continue;
+                if (rows[k] == null || !rows[k].gameObject.activeSelf) continue;
                 
-                argument[k].Set(topStageIndex + 1, userStage.stageList[topStageIndex].stageId, userStage.stageList[topStageIndex].userName, userStage.stageList[topStageIndex].difficulty, userStage.stageList[topStageIndex].evaluation, userStage.stageList[topStageIndex].playCount, userStage.stageList[topStageIndex].iconId, userStage.stageList[topStageIndex].countryCode, userStage.stageList[topStageIndex].favoriteFlg == 1, userStage.stageList[topStageIndex].clearFlg == 1, userStage.stageList[topStageIndex].isEntryUser == 0, CategoryData == null ? string.Empty : string.IsNullOrEmpty(CategoryData.name) ? string.Empty : CategoryData.name);
+                rows[k].Set(topStageIndex + 1, userStage.stageList[topStageIndex].stageId, userStage.stageList[topStageIndex].userName, userStage.stageList[topStageIndex].difficulty, userStage.stageList[topStageIndex].evaluation, userStage.stageList[topStageIndex].playCount, userStage.stageList[topStageIndex].iconId, userStage.stageList[topStageIndex].countryCode, userStage.stageList[topStageIndex].favoriteFlg == 1, userStage.stageList[topStageIndex].clearFlg == 1, userStage.stageList[topStageIndex].isEntryUser == 0, CategoryData == null ? string.Empty : string.IsNullOrEmpty(CategoryData.name) ? string.Empty : CategoryData.name);
                 
                 topStageIndex++;
             }
