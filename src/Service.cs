@@ -229,7 +229,7 @@ public class Service
 
 		if(icon != null && icon.Length > 0) {
 			iconsStr = string.Empty;
-			for(int i = 0, count2 = icon.Length; i < count2; i++) {
+			for(int i = 0, iconCount = icon.Length; i < iconCount; i++) {
 				iconsStr += icon[i] + "_";
 			}
 
@@ -264,7 +264,7 @@ public class Service
 
 	public static void LoadUserStageList(System.Action result)
 	{
-		Service.LoadUserStageList((Receiver.ProduceStage us) => {
+		Service.LoadUserStageList((Receiver.ProduceStage stage) => {
 			result();
 		});
 	}
@@ -455,7 +455,7 @@ public class Service
 
 	public static void LoadStageInfomation(System.Action result)
 	{
-		Service.LoadUserStatus((Receiver.UserStatus a) => {
+		Service.LoadUserStatus((Receiver.UserStatus status) => {
 			result();
 		});
 	}

@@ -90,9 +90,9 @@ public class StageCreateManager : StageBace
                 // draft.
                 for (int i = 0, l = target.VertexCount; i < l; i++)
                 {
-                    var a = target.Vertex(i);
+                    var vertex = target.Vertex(i);
                     
-                    CreateMap(a.x, a.y);
+                    CreateMap(vertex.x, vertex.y);
                 }
             }
         }

@@ -35,16 +35,16 @@ public class StageCreateRegister : MonoBehaviour
             PlayForward(false, result);
         }
         
-        void PlayForward(bool type, Action<Type> result)
+        void PlayForward(bool open, Action<Type> result)
         {
-            var tween = (type ? start : end);
+            var tween = (open ? start : end);
             
             if (tween != null)
             {
                 if (!tween.gameObject.activeSelf) tween.gameObject.SetActive(true);
                 
                 // Only the closing tween hides its object and reports End to the caller.
-                if (!type) tween.SetOnFinished(() =>
+                if (!open) tween.SetOnFinished(() =>
                 {
                     if (tween != null && tween.gameObject.activeSelf) tween.gameObject.SetActive(false);
                     
@@ -71,22 +71,22 @@ public class StageCreateRegister : MonoBehaviour
     
     Action<Type> result;
     
-    public void Check(bool type, Action<Type> result = null)
+    public void Check(bool open, Action<Type> result = null)
     {
-        PlayForward(check, type, result);
+        PlayForward(check, open, result);
     }
     
-    public void Success(bool type, Action<Type> result = null)
+    public void Success(bool open, Action<Type> result = null)
     {
-        PlayForward(success, type, result);
+        PlayForward(success, open, result);
     }
     
-    public void Failure(bool type, Action<Type> result = null)
+    public void Failure(bool open, Action<Type> result = null)
     {
-        PlayForward(failure, type, result);
+        PlayForward(failure, open, result);
     }
     
-    public void NotEnough(bool type, int count, Action<Type> result = null)
+    public void NotEnough(bool open, int count, Action<Type> result = null)
     {
         if (notEnoughLabel == null) return;
         
@@ -94,16 +94,16 @@ public class StageCreateRegister : MonoBehaviour
         // holds it and later counts are not shown.
         notEnoughLabel.text = notEnoughLabel.text.Replace("#1", count.ToString());
         
-        PlayForward(notEnough, type, result);
+        PlayForward(notEnough, open, result);
     }
     
-    void PlayForward(Tweener tweener, bool type, Action<Type> result = null)
+    void PlayForward(Tweener tweener, bool open, Action<Type> result = null)
     {
         if(tweener == null) return;
         
         if (!gameObject.activeSelf) gameObject.SetActive(true);
         
-        if (type)
+        if (open)
         {
             // Only opening calls replace the stored callback; closing calls pass theirs to the
             // tween instead.

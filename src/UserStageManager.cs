@@ -227,7 +227,7 @@ public class UserStageManager : SceneBase
 
     // Counts placed panels, so skipped entries leave no gap. With Size.x 640, the x positions are
     // 0, 640 and 1280.
-    int adject = 0;
+    int placedCount = 0;
     // The template is active only while the clones are made, and is hidden again once the loop
     // ends.
     if (!category.gameObject.activeSelf) category.gameObject.SetActive(true);
@@ -237,9 +237,9 @@ public class UserStageManager : SceneBase
       UserStageCategory userStageCategory = category.gameObject.Clone().GetComponent<UserStageCategory>();
       userStageCategory.CategoryData = categoryDataList[i];
       userStageCategory.gameObject.name += " " + i;
-      userStageCategory.transform.SetLocalPositionX(userStageCategory.Size.x * adject);
+      userStageCategory.transform.SetLocalPositionX(userStageCategory.Size.x * placedCount);
       categoryList.Add(userStageCategory);
-      adject ++;
+      placedCount ++;
     }
     category.gameObject.SetActive(false);
 
