@@ -48,8 +48,7 @@ public class ProduceRegisterTweenManager : MonoBehaviour
 		// startPlayReverse only ensures the finish handler is added once, never reset.
 		if (!this.startPlayReverse) {
 			this.startPlayReverse = true;
-			EventDelegate.Callback onComplition = this.StartPlayReverseOnFinished;
-			start.AddOnFinished(onComplition);
+			start.AddOnFinished(this.StartPlayReverseOnFinished);
 		}
 	}
 	
@@ -75,8 +74,7 @@ public class ProduceRegisterTweenManager : MonoBehaviour
 		// endPlayForward likewise only guards against adding the handler twice.
 		if (!this.endPlayForward) {
 			this.endPlayForward = true;
-			EventDelegate.Callback onComplition = this.EndPlayForwardOnFinished;
-			end.AddOnFinished(onComplition);
+			end.AddOnFinished(this.EndPlayForwardOnFinished);
 		}
 	}
 	

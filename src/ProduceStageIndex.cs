@@ -86,10 +86,9 @@ public class ProduceStageIndex : MonoBehaviour
 			return (StatusType)stage.deleteFlg;
 		}
 		private set {
-			StatusType status = value;
 			string text = string.Empty;
 			Color c = Color.white;
-			switch(status) {
+			switch(value) {
 			case StatusType.Publication:
 				text = Utility.Japanese ? "公開" : "Public";
 				c = new Color(0.9764f, 0.545f, 0.2039f);

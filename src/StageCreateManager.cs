@@ -111,9 +111,7 @@ public class StageCreateManager : StageBace
     
     public void Save()
     {
-        var source = StageData.Serialize(stage);
-        
-        PlayerPrefs.SetString(SaveKey, source);
+        PlayerPrefs.SetString(SaveKey, StageData.Serialize(stage));
         PlayerPrefs.Save();
     }
     
@@ -122,9 +120,7 @@ public class StageCreateManager : StageBace
     /// </summary>
     public void SaveCheck()
     {
-        var source = PlayerPrefs.GetString(SaveKey, string.Empty);
-        
-        if (string.IsNullOrEmpty(source))
+        if (string.IsNullOrEmpty(PlayerPrefs.GetString(SaveKey, string.Empty)))
         {
             Save();
             
@@ -144,10 +140,8 @@ public class StageCreateManager : StageBace
     
     public void DeleteCheck()
     {
-        var source = PlayerPrefs.GetString(SaveKey, string.Empty);
-        
         // Nothing to delete, so no confirmation is shown.
-        if (string.IsNullOrEmpty(source)) return;
+        if (string.IsNullOrEmpty(PlayerPrefs.GetString(SaveKey, string.Empty))) return;
         
         if (deleteCheck != null) deleteCheck.Play();
     }
@@ -172,9 +166,7 @@ public class StageCreateManager : StageBace
                     
                     sent = true;
                     
-                    var source = StageData.Serialize(stage);
-                    
-                    Service.RegisterUserStage(source, result =>
+                    Service.RegisterUserStage(StageData.Serialize(stage), result =>
                     {
                         if (register == null) return;
                         
