@@ -165,7 +165,7 @@ public class SearchManager : SceneBase
 
 				userStageCategory.Play(
 					// リストを取得
-					(start, count, category, service) => Service.LoadStageListFromUserName(2, start, count, SearchWord, service));
+					(start, count, category, service) => Service.LoadStageListFromUserName((int)SearchCategory.New, start, count, SearchWord, service));
 				break;
 
 			// IDで検索

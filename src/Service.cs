@@ -192,7 +192,7 @@ public class Service
 			@finally:	@finally,
 			param:		new string[] {
 				"device_id",		Utility.DeviceId,
-				"category_id",		2.ToString(),
+				"category_id",		((int)SearchCategory.New).ToString(),
 				"start_num",		start.ToString(),
 				"end_num",			count.ToString(),
 				"ward",				name
