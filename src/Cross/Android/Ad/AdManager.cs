@@ -209,32 +209,31 @@ namespace Cross.Android.Ad
 			}
 			set
 			{
-				AdTable table = value;
 				// An empty string is saved for a null or empty table, which the getter reads back
 				// as no saved table.
-				if (table == null || table.list == null || table.list.Length <= 0) {
+				if (value == null || value.list == null || value.list.Length <= 0) {
 					PlayerPrefs.SetString(OldAdTableKey, string.Empty);
 					PlayerPrefs.Save();
 					return;
 				}
 				string text = string.Empty;
-				for (int i = 0, length = table.list.Length; i < length; i++)
+				for (int i = 0, length = value.list.Length; i < length; i++)
 				{
 					// Null entries are skipped. Field order must match the 12-field order the
 					// getter parses.
-					if (table.list[i] == null) { continue; }
-					text += table.list[i].id.ToString() + ",";
-					text += table.list[i].active.ToString() + ",";
-					text += table.list[i].state01.ToString() + ",";
-					text += table.list[i].state02.ToString() + ",";
-					text += table.list[i].state03.ToString() + ",";
-					text += table.list[i].state04.ToString() + ",";
-					text += table.list[i].state05.ToString() + ",";
-					text += table.list[i].string01 + ",";
-					text += table.list[i].string02 + ",";
-					text += table.list[i].string03 + ",";
-					text += table.list[i].string04 + ",";
-					text += table.list[i].string05 + ",";
+					if (value.list[i] == null) { continue; }
+					text += value.list[i].id.ToString() + ",";
+					text += value.list[i].active.ToString() + ",";
+					text += value.list[i].state01.ToString() + ",";
+					text += value.list[i].state02.ToString() + ",";
+					text += value.list[i].state03.ToString() + ",";
+					text += value.list[i].state04.ToString() + ",";
+					text += value.list[i].state05.ToString() + ",";
+					text += value.list[i].string01 + ",";
+					text += value.list[i].string02 + ",";
+					text += value.list[i].string03 + ",";
+					text += value.list[i].string04 + ",";
+					text += value.list[i].string05 + ",";
 				}
 				// Drops the comma after the last field so the split yields exactly 12 fields per
 				// record.
@@ -408,8 +407,6 @@ namespace Cross.Android.Ad
 		/// <param name="result">結果</param>
 		public static void Judge(int setting, Action<int, AdTable.Status> result)
 		{
-			int settingValue = 0;
-			settingValue = setting;
 			// No table loaded yet: result 0 with no status, meaning no ad.
 			if (adTable == null || adTable.list == null)
 			{
@@ -421,7 +418,7 @@ namespace Cross.Android.Ad
 			for (int i = 0, length = adTable.list.Length; i < length; i++)
 			{
 				if (adTable.list[i] == null) { continue; }
-				if (adTable.list[i].id == settingValue)
+				if (adTable.list[i].id == setting)
 				{
 					status = adTable.list[i];
 					break;
