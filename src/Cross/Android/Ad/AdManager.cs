@@ -120,17 +120,17 @@ namespace Cross.Android.Ad
 
 					// データ無効な値
 					if (string.IsNullOrEmpty(text)) { return null; }
-					string[] separator = text.Split(new string[] { "," }, StringSplitOptions.None);
+					string[] fields = text.Split(new string[] { "," }, StringSplitOptions.None);
 
 
 					// データ無効な値
-					if (separator == null || separator.Length <= 0) { return null; }
+					if (fields == null || fields.Length <= 0) { return null; }
 
 					// データ取得
 					AdTable table = new AdTable();
 					// Each record is stored as exactly 12 comma-separated fields. Integer division
 					// drops a trailing partial record, so 25 fields give 2 entries.
-					table.list = new AdTable.Status[separator.Length / 12];
+					table.list = new AdTable.Status[fields.Length / 12];
 					int currentIndex = 0;
 
 					for (int i = 0, length = table.list.Length; i < length; i++)
@@ -150,53 +150,53 @@ namespace Cross.Android.Ad
 
 						// A short record stops parsing, leaving this and later entries null. Every
 						// reader of list skips null entries.
-						if (separator.Length <= currentIndex) { break; }
+						if (fields.Length <= currentIndex) { break; }
 						// A field that fails to parse leaves the out value at 0.
-						int.TryParse(separator[currentIndex], out id);
+						int.TryParse(fields[currentIndex], out id);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out active);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out active);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state01);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state01);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state02);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state02);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state03);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state03);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state04);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state04);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state05);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state05);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string01 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string01 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string02 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string02 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string03 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string03 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string04 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string04 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string05 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string05 = fields[currentIndex];
 						currentIndex++;
 
 						table.list[i] = new AdTable.Status(id, active, state01, state02, state03, state04, state05, string01, string02, string03, string04, string05);
