@@ -183,18 +183,18 @@ namespace Cross.Android.Ad
 				case AdType.Bunner:
 				case AdType.Rectangle:
 					if (target != null && camera != null) {
-						Vector3 drawPosition = new Vector3(target.transform.position.x - (target.transform.lossyScale.x / 2f), target.transform.position.y + (target.transform.lossyScale.y / 2f), target.transform.position.z);
-						Vector3 quitPosition = new Vector3(target.transform.position.x + (target.transform.lossyScale.x / 2f), target.transform.position.y - (target.transform.lossyScale.y / 2f), target.transform.position.z);
+						Vector3 upperLeft = new Vector3(target.transform.position.x - (target.transform.lossyScale.x / 2f), target.transform.position.y + (target.transform.lossyScale.y / 2f), target.transform.position.z);
+						Vector3 bottomRight = new Vector3(target.transform.position.x + (target.transform.lossyScale.x / 2f), target.transform.position.y - (target.transform.lossyScale.y / 2f), target.transform.position.z);
 
 						//	Virtual renditions is converted into a screen.
-						drawPosition = camera.ViewportToScreenPoint(camera.WorldToViewportPoint(drawPosition));
-						quitPosition = camera.ViewportToScreenPoint(camera.WorldToViewportPoint(quitPosition));
+						upperLeft = camera.ViewportToScreenPoint(camera.WorldToViewportPoint(upperLeft));
+						bottomRight = camera.ViewportToScreenPoint(camera.WorldToViewportPoint(bottomRight));
 
-						int left = (int)drawPosition.x;
-						int top = (int)(Screen.height - drawPosition.y);
+						int left = (int)upperLeft.x;
+						int top = (int)(Screen.height - upperLeft.y);
 
-						int right = (int)quitPosition.x;
-						int bottom = (int)(Screen.height - quitPosition.y);
+						int right = (int)bottomRight.x;
+						int bottom = (int)(Screen.height - bottomRight.y);
 
 						adAndroidJavaObject.Load(AdManager.GameObject, left, top, right, bottom);
 
@@ -457,33 +457,33 @@ namespace Cross.Android.Ad
 			{
 				get {
 					if (ajo == null) {
-						string buf = AdAndroidJavaObject.PackageName + ".";
+						string className = AdAndroidJavaObject.PackageName + ".";
 
 						switch (this.AdType) {
 							case AdType.Icon:
-								buf += this.Icon;
+								className += this.Icon;
 								break;
 							case AdType.Bunner:
-								buf += this.Bunner;
+								className += this.Bunner;
 								break;
 							case AdType.Rectangle:
-								buf += this.Rectangle;
+								className += this.Rectangle;
 								break;
 							case AdType.Interstitial:
-								buf += this.Interstitial;
+								className += this.Interstitial;
 								break;
 							case AdType.Dialog:
-								buf += this.Dialog;
+								className += this.Dialog;
 								break;
 						}
 
 						try {
-							ajo = new AndroidJavaObject(buf);
+							ajo = new AndroidJavaObject(className);
 						}
 						catch { }
 
 						if (ajo == null) {
-							Debug.Log("Cross.Android.Ad.AdController.AdAndroidJavaObject.AJO : \"" + buf + "\" not exist.");
+							Debug.Log("Cross.Android.Ad.AdController.AdAndroidJavaObject.AJO : \"" + className + "\" not exist.");
 						}
 					}
 
