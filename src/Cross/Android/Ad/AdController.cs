@@ -111,37 +111,37 @@ namespace Cross.Android.Ad
 
 					switch (adType) {
 						case AdType.Bunner:
-							if (ad == 0) {
+							if (ad == (int)Bunner.Mediation) {
 								adAndroidJavaObject = new Mediation(adType);
 							}
 							break;
 						case AdType.Icon:
-							if (ad == 0) {
+							if (ad == (int)Icon.Nend) {
 								adAndroidJavaObject = new Nend(adType);
 							}
-							else if (ad == 1) {
+							else if (ad == (int)Icon.Aster) {
 								adAndroidJavaObject = new Aster(adType);
 							}
-							else if (ad == 2) {
+							else if (ad == (int)Icon.GameFeat) {
 								adAndroidJavaObject = new GameFeat(adType);
 							}
-							else if (ad == 3) {
+							else if (ad == (int)Icon.DirectTap) {
 								adAndroidJavaObject = new DirectTap(adType);
 							}
 							break;
 						case AdType.Rectangle:
 							break;
 						case AdType.Interstitial:
-							if (ad == 0) {
+							if (ad == (int)Interstitial.AdMob) {
 								adAndroidJavaObject = new AdMob(adType);
 							}
-							else if (ad == 1) {
+							else if (ad == (int)Interstitial.GameFeat) {
 								adAndroidJavaObject = new GameFeat(adType);
 							}
-							else if (ad == 2) {
+							else if (ad == (int)Interstitial.Nend) {
 								adAndroidJavaObject = new Nend(adType);
 							}
-							else if (ad == 3) {
+							else if (ad == (int)Interstitial.ObveZa) {
 								adAndroidJavaObject = new ObveZa(adType, Status == null ? string.Empty : Status.string01);
 
 								NotifyLoad(true);
@@ -154,10 +154,10 @@ namespace Cross.Android.Ad
 								if (ad < 0) {
 									adAndroidJavaObject = new ObveZa(adType);
 								}
-								else if (ad == 0) {
+								else if (ad == (int)Dialog.AdMob) {
 									adAndroidJavaObject = new AdMob(adType);
 								}
-								else if (ad == 1) {
+								else if (ad == (int)Dialog.Nend) {
 									adAndroidJavaObject = new Nend(adType);
 								}
 							}
