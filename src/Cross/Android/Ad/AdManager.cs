@@ -120,17 +120,17 @@ namespace Cross.Android.Ad
 
 					// データ無効な値
 					if (string.IsNullOrEmpty(text)) { return null; }
-					string[] separator = text.Split(new string[] { "," }, StringSplitOptions.None);
+					string[] fields = text.Split(new string[] { "," }, StringSplitOptions.None);
 
 
 					// データ無効な値
-					if (separator == null || separator.Length <= 0) { return null; }
+					if (fields == null || fields.Length <= 0) { return null; }
 
 					// データ取得
 					AdTable table = new AdTable();
 					// Each record is stored as exactly 12 comma-separated fields. Integer division
 					// drops a trailing partial record, so 25 fields give 2 entries.
-					table.list = new AdTable.Status[separator.Length / 12];
+					table.list = new AdTable.Status[fields.Length / 12];
 					int currentIndex = 0;
 
 					for (int i = 0, length = table.list.Length; i < length; i++)
@@ -150,53 +150,53 @@ namespace Cross.Android.Ad
 
 						// A short record stops parsing, leaving this and later entries null. Every
 						// reader of list skips null entries.
-						if (separator.Length <= currentIndex) { break; }
+						if (fields.Length <= currentIndex) { break; }
 						// A field that fails to parse leaves the out value at 0.
-						int.TryParse(separator[currentIndex], out id);
+						int.TryParse(fields[currentIndex], out id);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out active);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out active);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state01);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state01);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state02);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state02);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state03);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state03);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state04);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state04);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						int.TryParse(separator[currentIndex], out state05);
+						if (fields.Length <= currentIndex) { break; }
+						int.TryParse(fields[currentIndex], out state05);
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string01 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string01 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string02 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string02 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string03 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string03 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string04 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string04 = fields[currentIndex];
 						currentIndex++;
 
-						if (separator.Length <= currentIndex) { break; }
-						string05 = separator[currentIndex];
+						if (fields.Length <= currentIndex) { break; }
+						string05 = fields[currentIndex];
 						currentIndex++;
 
 						table.list[i] = new AdTable.Status(id, active, state01, state02, state03, state04, state05, string01, string02, string03, string04, string05);
@@ -209,32 +209,31 @@ namespace Cross.Android.Ad
 			}
 			set
 			{
-				AdTable table = value;
 				// An empty string is saved for a null or empty table, which the getter reads back
 				// as no saved table.
-				if (table == null || table.list == null || table.list.Length <= 0) {
+				if (value == null || value.list == null || value.list.Length <= 0) {
 					PlayerPrefs.SetString(OldAdTableKey, string.Empty);
 					PlayerPrefs.Save();
 					return;
 				}
 				string text = string.Empty;
-				for (int i = 0, length = table.list.Length; i < length; i++)
+				for (int i = 0, length = value.list.Length; i < length; i++)
 				{
 					// Null entries are skipped. Field order must match the 12-field order the
 					// getter parses.
-					if (table.list[i] == null) { continue; }
-					text += table.list[i].id.ToString() + ",";
-					text += table.list[i].active.ToString() + ",";
-					text += table.list[i].state01.ToString() + ",";
-					text += table.list[i].state02.ToString() + ",";
-					text += table.list[i].state03.ToString() + ",";
-					text += table.list[i].state04.ToString() + ",";
-					text += table.list[i].state05.ToString() + ",";
-					text += table.list[i].string01 + ",";
-					text += table.list[i].string02 + ",";
-					text += table.list[i].string03 + ",";
-					text += table.list[i].string04 + ",";
-					text += table.list[i].string05 + ",";
+					if (value.list[i] == null) { continue; }
+					text += value.list[i].id.ToString() + ",";
+					text += value.list[i].active.ToString() + ",";
+					text += value.list[i].state01.ToString() + ",";
+					text += value.list[i].state02.ToString() + ",";
+					text += value.list[i].state03.ToString() + ",";
+					text += value.list[i].state04.ToString() + ",";
+					text += value.list[i].state05.ToString() + ",";
+					text += value.list[i].string01 + ",";
+					text += value.list[i].string02 + ",";
+					text += value.list[i].string03 + ",";
+					text += value.list[i].string04 + ",";
+					text += value.list[i].string05 + ",";
 				}
 				// Drops the comma after the last field so the split yields exactly 12 fields per
 				// record.
@@ -408,8 +407,6 @@ namespace Cross.Android.Ad
 		/// <param name="result">結果</param>
 		public static void Judge(int setting, Action<int, AdTable.Status> result)
 		{
-			int settingValue = 0;
-			settingValue = setting;
 			// No table loaded yet: result 0 with no status, meaning no ad.
 			if (adTable == null || adTable.list == null)
 			{
@@ -421,7 +418,7 @@ namespace Cross.Android.Ad
 			for (int i = 0, length = adTable.list.Length; i < length; i++)
 			{
 				if (adTable.list[i] == null) { continue; }
-				if (adTable.list[i].id == settingValue)
+				if (adTable.list[i].id == setting)
 				{
 					status = adTable.list[i];
 					break;
