@@ -24,11 +24,11 @@ namespace Cross
 		public static AdTable OldAdTable {
 			get {
 				if (null == oldAdTable) {
-					string oldAdTableKeyPlayerPrefsGetString = PlayerPrefs.GetString (OldAdTableKey, string.Empty);
-					if (string.IsNullOrEmpty (oldAdTableKeyPlayerPrefsGetString) == true) {
+					string values = PlayerPrefs.GetString (OldAdTableKey, string.Empty);
+					if (string.IsNullOrEmpty (values) == true) {
 						return null;
 					}
-					string[] split = oldAdTableKeyPlayerPrefsGetString.Split (new string[]{","}, StringSplitOptions.None);
+					string[] split = values.Split (new string[]{","}, StringSplitOptions.None);
 					if (split == null || split.Length <= 0) {
 						return null;
 					}
