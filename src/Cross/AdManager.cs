@@ -120,29 +120,28 @@ namespace Cross
 				return oldAdTable;
 			}
 		set {
-				AdTable value2 = value;
-				if (value2 == null || value2.list == null || value2.list.Length <= 0) {
+				if (value == null || value.list == null || value.list.Length <= 0) {
 					PlayerPrefs.SetString (OldAdTableKey, string.Empty);
 					PlayerPrefs.Save ();
 					return;
 				}
 				string values = string.Empty;
-				for (int i = 0, i_max = value2.list.Length; i < i_max; i++) {
-					if (value2.list [i] == null) {
+				for (int i = 0, i_max = value.list.Length; i < i_max; i++) {
+					if (value.list [i] == null) {
 						continue;
 					}
-					values += value2.list [i].id + ",";
-					values += value2.list [i].active + ",";
-					values += value2.list [i].state01 + ",";
-					values += value2.list [i].state02 + ",";
-					values += value2.list [i].state03 + ",";
-					values += value2.list [i].state04 + ",";
-					values += value2.list [i].state05 + ",";
-					values += value2.list [i].string01 + ",";
-					values += value2.list [i].string02 + ",";
-					values += value2.list [i].string03 + ",";
-					values += value2.list [i].string04 + ",";
-					values += value2.list [i].string05 + ",";
+					values += value.list [i].id + ",";
+					values += value.list [i].active + ",";
+					values += value.list [i].state01 + ",";
+					values += value.list [i].state02 + ",";
+					values += value.list [i].state03 + ",";
+					values += value.list [i].state04 + ",";
+					values += value.list [i].state05 + ",";
+					values += value.list [i].string01 + ",";
+					values += value.list [i].string02 + ",";
+					values += value.list [i].string03 + ",";
+					values += value.list [i].string04 + ",";
+					values += value.list [i].string05 + ",";
 				}
 				values = values.Remove (values.Length - 1, 1);
 				PlayerPrefs.SetString (OldAdTableKey, values);
