@@ -94,9 +94,7 @@ public class StagePointMap : MonoBehaviour
 		if (x == 0 || y == 0)
 			return false;
 
-		var result = Set(new Stage(true, x, y), touchEvent);
-
-		return result;
+		return Set(new Stage(true, x, y), touchEvent);
 	}
 
 	/// <summary>
@@ -172,8 +170,8 @@ public class StagePointMap : MonoBehaviour
 		}
 
 		// ポイント間
-		float pointInterval_x = ((float)area.transform.localScale.x / Mathf.Max(1, stageFlatSize.x - 1));
-		float pointInterval_y = ((float)area.transform.localScale.y / Mathf.Max(1, stageFlatSize.y - 1));
+		float pointInterval_x = (area.transform.localScale.x / Mathf.Max(1, stageFlatSize.x - 1));
+		float pointInterval_y = (area.transform.localScale.y / Mathf.Max(1, stageFlatSize.y - 1));
 
 		// スタートポイント
 		var startPoint = new Vector3(
