@@ -154,15 +154,15 @@ public class StagePointMap : MonoBehaviour
 		}
 
 		// 行列を取得
-		var stageFlatSize = Stage.Size;
-		pointMap = new StagePoint[stageFlatSize.y, stageFlatSize.x];
+		var stageSize = Stage.Size;
+		pointMap = new StagePoint[stageSize.y, stageSize.x];
 
 		// 配置可能な行列を取得
-		int pointLength = pointMap.GetLength(0);
-		int pointFlatLength = pointMap.GetLength(1);
+		int rowCount = pointMap.GetLength(0);
+		int columnCount = pointMap.GetLength(1);
 		// An empty grid fails after pointMap has already been replaced, taking the old lines with the
 		// old points.
-		if (stageFlatSize.x == 0 || stageFlatSize.y == 0)
+		if (stageSize.x == 0 || stageSize.y == 0)
 		{
 			RemoveAllLine();
 			lineList = new System.Collections.Generic.List<LineObject>();
@@ -170,8 +170,8 @@ public class StagePointMap : MonoBehaviour
 		}
 
 		// ポイント間
-		float pointInterval_x = (area.transform.localScale.x / Mathf.Max(1, stageFlatSize.x - 1));
-		float pointInterval_y = (area.transform.localScale.y / Mathf.Max(1, stageFlatSize.y - 1));
+		float pointInterval_x = (area.transform.localScale.x / Mathf.Max(1, stageSize.x - 1));
+		float pointInterval_y = (area.transform.localScale.y / Mathf.Max(1, stageSize.y - 1));
 
 		// スタートポイント
 		var startPoint = new Vector3(
@@ -207,8 +207,8 @@ public class StagePointMap : MonoBehaviour
 			vertex.y--;
 
 			// 配置可能チェック
-			if (vertex.x < 0 || pointFlatLength <= vertex.x
-				|| vertex.y < 0 || pointLength <= vertex.y)
+			if (vertex.x < 0 || columnCount <= vertex.x
+				|| vertex.y < 0 || rowCount <= vertex.y)
 			{
 				// Vertices outside the grid get no point, and any line that touches them is
 				// skipped below.
@@ -216,25 +216,25 @@ public class StagePointMap : MonoBehaviour
 			}
 
 			// コピー作成
-			var temp = Cross.GameObjectCustom.Clone(point.gameObject).GetComponent<StagePoint>();
+			var pointClone = Cross.GameObjectCustom.Clone(point.gameObject).GetComponent<StagePoint>();
 			// Each point index is y times the column count plus x.
-			temp.Set((vertex.y * stageFlatSize.x) + vertex.x, vertex.x, vertex.y);
+			pointClone.Set((vertex.y * stageSize.x) + vertex.x, vertex.x, vertex.y);
 
 			// 座標設定
-			Cross.TransformCustom.SetLocalPosition(temp.transform,
+			Cross.TransformCustom.SetLocalPosition(pointClone.transform,
 				startPoint.x + (pointInterval_x * vertex.x),
 				startPoint.y - (pointInterval_y * vertex.y),
-				temp.transform.localPosition.z);
+				pointClone.transform.localPosition.z);
 
 			// 有効化
-			if (!temp.gameObject.activeSelf)
-				temp.gameObject.SetActive(true);
+			if (!pointClone.gameObject.activeSelf)
+				pointClone.gameObject.SetActive(true);
 
 			// アタッチゲームオブジェクトの名前を変更
-			temp.name += " " + vertex.y + "-" + vertex.x;
+			pointClone.name += " " + vertex.y + "-" + vertex.x;
 
 			// マップに登録
-			pointMap[vertex.y, vertex.x] = temp;
+			pointMap[vertex.y, vertex.x] = pointClone;
 		}
 
 		if (lineObject == null)
@@ -269,10 +269,10 @@ public class StagePointMap : MonoBehaviour
 			vertex2.y--;
 
 			// 配置可能チェック
-			if (vertex1.x < 0 || pointFlatLength <= vertex1.x
-				|| vertex1.y < 0 || pointLength <= vertex1.y
-				|| vertex2.x < 0 || pointFlatLength <= vertex2.x
-				|| vertex2.y < 0 || pointLength <= vertex2.y)
+			if (vertex1.x < 0 || columnCount <= vertex1.x
+				|| vertex1.y < 0 || rowCount <= vertex1.y
+				|| vertex2.x < 0 || columnCount <= vertex2.x
+				|| vertex2.y < 0 || rowCount <= vertex2.y)
 			{
 				// The clone is not listed, so it is destroyed here.
 				Cross.GameObjectCustom.Destroy(clone.gameObject);
