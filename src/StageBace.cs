@@ -633,23 +633,23 @@ public abstract class StageBace : SceneBase
     private void ChangeTheme(Theme theme)
     {
         // Sprite names use a 1-based theme number, so theme 0 maps to "g_point_start_1".
-        var l_name = (int)theme + 1;
+        var l_themeNumber = (int)theme + 1;
         if(startPoint != null)
         {
-            startPoint.spriteName = "g_point_start_" + l_name;
+            startPoint.spriteName = "g_point_start_" + l_themeNumber;
         }
 
         if(currentPoint != null)
         {
-            currentPoint.spriteName = "g_point_now_" + l_name;
+            currentPoint.spriteName = "g_point_now_" + l_themeNumber;
         }
 
         if(CurrentPoint_inScene != null)
         {
-            CurrentPoint_inScene.spriteName = "g_point_now_" + l_name;
+            CurrentPoint_inScene.spriteName = "g_point_now_" + l_themeNumber;
         }
 
-        var l_pointSpriteName = "g_point_" + l_name;
+        var l_pointSpriteName = "g_point_" + l_themeNumber;
         if(stagePointList != null && stagePointList.Count > 0)
         {
             for(int i = 0, max = stagePointList.Count; i < max; i++)
@@ -664,7 +664,7 @@ public abstract class StageBace : SceneBase
         }
 
         // The template line is recoloured as well, so lines cloned later already use the theme.
-        var l_lineSpriteName = "g_line_" + l_name + "_2";
+        var l_lineSpriteName = "g_line_" + l_themeNumber + "_2";
         if(this.lineObject != null)
         {
             this.lineObject.ChangeSprite(l_lineSpriteName);
