@@ -28,7 +28,7 @@ public class DefaultStageManager : SceneBase
 
         // Exactly three groups are needed: slot 0 holds the current page, slot 1 the next one and
         // slot 2 the previous one.
-        if(pivotMove != null && defaultStageGroupList != null && defaultStageGroupList.Count == 3 && defaultStageGroupList[0] != null)
+        if(pivotMove != null && defaultStageGroupList != null && defaultStageGroupList.Count == PivotMove.LinkCount && defaultStageGroupList[0] != null)
         {
             pivotMove.Set(PageIconCount, currentStage, currentPage, SetPage);
 

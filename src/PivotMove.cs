@@ -9,7 +9,7 @@ public class PivotMove : MonoBehaviour
     [SerializeField] GameObject pivot;
 
 	//Stage
-	[SerializeField] GameObject[] link = new GameObject[3];
+	[SerializeField] GameObject[] link = new GameObject[LinkCount];
 	
 	public const int LinkCount = 3;
 
