@@ -330,13 +330,13 @@ public class PivotMove : MonoBehaviour
         
         // Temporarily unparents the given objects so moving the target does not carry them with
         // it.
-        var transform = new Transform[exception.Length];
+        var parents = new Transform[exception.Length];
         for (int i = 0, last = exception.Length; i < last; i++)
         {
             if (exception[i] == null) {
                 continue;
             }
-            transform[i] = exception[i].transform.transform.parent;
+            parents[i] = exception[i].transform.transform.parent;
             exception[i].transform.transform.parent = null;
         }
         
@@ -347,7 +347,7 @@ public class PivotMove : MonoBehaviour
             if (exception[i] == null) {
                 continue;
             }
-            exception[i].transform.parent = transform[i];
+            exception[i].transform.parent = parents[i];
         }
     }
 
@@ -411,12 +411,12 @@ public class PivotMove : MonoBehaviour
 			return;
 		}
 
-		float sX = 0;
-		float sX2 = 0;
-		float sY = 0;
-		float sY2 = 0;
-		float sZ = 0;
-		float sZ2 = 0;
+		float startX = 0;
+		float stepX = 0;
+		float startY = 0;
+		float stepY = 0;
+		float startZ = 0;
+		float stepZ = 0;
 		// With a single page space is 0; positions then come from the else branches and do not
 		// divide.
 		int space = page - 1;
@@ -424,30 +424,30 @@ public class PivotMove : MonoBehaviour
 		// When the markers would not fit at their normal spacing, they are squeezed to fill the
 		// area's scale; otherwise they are centred on it.
 		if (pivotArea.transform.localScale.x < pivotSpace.x * space) {
-			sX2 = pivotArea.transform.localScale.x / space;
-			sX = pivotArea.transform.localPosition.x - pivotArea.transform.localScale.x * 0.5f;	
+			stepX = pivotArea.transform.localScale.x / space;
+			startX = pivotArea.transform.localPosition.x - pivotArea.transform.localScale.x * 0.5f;	
 		}
 		else {
-			sX2 = pivotSpace.x;
-			sX = pivotArea.transform.localPosition.x - sX2 * space * 0.5f;
+			stepX = pivotSpace.x;
+			startX = pivotArea.transform.localPosition.x - stepX * space * 0.5f;
 		}
 
 		if (pivotArea.transform.localScale.y < pivotSpace.y * space) {
-			sY2 = pivotArea.transform.localScale.y / space;
-            sY = pivotArea.transform.localPosition.y - pivotArea.transform.localScale.y * 0.5f;	
+			stepY = pivotArea.transform.localScale.y / space;
+            startY = pivotArea.transform.localPosition.y - pivotArea.transform.localScale.y * 0.5f;	
 		}
 		else {
-			sY2 = pivotSpace.y;
-			sY = pivotArea.transform.localPosition.y - sY2 * space * 0.5f;
+			stepY = pivotSpace.y;
+			startY = pivotArea.transform.localPosition.y - stepY * space * 0.5f;
 		}
 
 		if (pivotArea.transform.localScale.z < pivotSpace.z * space) {
-			sZ2 = pivotArea.transform.localScale.z / space;
-            sZ = pivotArea.transform.localPosition.z - pivotArea.transform.localScale.z * 0.5f;	
+			stepZ = pivotArea.transform.localScale.z / space;
+            startZ = pivotArea.transform.localPosition.z - pivotArea.transform.localScale.z * 0.5f;	
 		}
 		else {
-			sZ2 = pivotSpace.z;
-			sZ = pivotArea.transform.localPosition.z - sZ2 * space * 0.5f;
+			stepZ = pivotSpace.z;
+			startZ = pivotArea.transform.localPosition.z - stepZ * space * 0.5f;
 		}
 
 		// 古いマーカーを削除
@@ -469,7 +469,7 @@ public class PivotMove : MonoBehaviour
             PivotMovePoint pivotMovePoint = GameObjectCustom.Clone(basePivotMovePoint.gameObject).GetComponent<PivotMovePoint>();
 			pivotMovePoint.name += " " + i;
 			pivotMovePoint.Set(this, current, i + 1);
-            pivotMovePoint.transform.SetLocalPosition (sX + i * sX2, sY + i * sY2, sZ + i * sZ2);
+            pivotMovePoint.transform.SetLocalPosition (startX + i * stepX, startY + i * stepY, startZ + i * stepZ);
             if (!pivotMovePoint.gameObject.activeSelf)
             {
                 pivotMovePoint.gameObject.SetActive(true);
