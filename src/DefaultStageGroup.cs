@@ -151,8 +151,7 @@ public class DefaultStageGroup : MonoBehaviour
       for (int x = 0; x < col; x++)
       {
         DefaultStageButton stageButton = GameObjectCustom.Clone(@base.gameObject).GetComponent<DefaultStageButton>();
-        Transform tr = stageButton.transform;
-        tr.name += " " + index;
+        stageButton.transform.name += " " + index;
         index++;
         TransformCustom.SetLocalPositionX(stageButton.transform, base_position.x + margin_x * x);
         TransformCustom.SetLocalPositionY(stageButton.transform, base_position.y + margin_y * y);

@@ -33,8 +33,7 @@ public class DefaultStageManager : SceneBase
             pivotMove.Set(PageIconCount, currentStage, currentPage, SetPage);
 
             {
-                var l_page = currentPage;
-                SetPage(0, l_page);
+                SetPage(0, currentPage);
             }
 
             {
@@ -80,8 +79,6 @@ public class DefaultStageManager : SceneBase
 
         // The first stage number on a page. A group of 20 on page 3 starts at 41.
         var number = (defaultStageGroupList[index].Count * (page - 1)) + 1;
-        var stageId = currentStage;
-
-        defaultStageGroupList[index].Set(number, stageId);
+        defaultStageGroupList[index].Set(number, currentStage);
     }
 }
