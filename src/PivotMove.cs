@@ -336,8 +336,8 @@ public class PivotMove : MonoBehaviour
             if (exception[i] == null) {
                 continue;
             }
-            parents[i] = exception[i].transform.transform.parent;
-            exception[i].transform.transform.parent = null;
+            parents[i] = exception[i].transform.parent;
+            exception[i].transform.parent = null;
         }
         
         target.transform.localPosition = adjust;
