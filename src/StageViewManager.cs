@@ -33,12 +33,18 @@ public class StageViewManager : StageBace
     
     void OnClickEventAsync(bool status, Action on, Action off)
     {
-        // Stages with no server index (0 or less) cannot be switched public or private; the switch
-        // goes back to the state it showed before the click, as it does when the update fails.
-        if (Stage == null || Stage.Index <= 0)
+        // Puts the switch back to the state it showed before the click.
+        Action revert = () =>
         {
             if (status) switchButton.SetOff();
             else switchButton.SetOn();
+        };
+        
+        // Stages with no server index (0 or less) cannot be switched public or private; the switch
+        // goes back, as it does when the update fails.
+        if (Stage == null || Stage.Index <= 0)
+        {
+            revert();
             return;
         }
         
@@ -50,8 +56,7 @@ public class StageViewManager : StageBace
             
             if (result == null)
             {
-                if (status) switchButton.SetOff();
-                else switchButton.SetOn();
+                revert();
                 return;
             }
             
